@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class VehicleProgressVisibility : MonoBehaviour
+{
+    [SerializeField] private VehicleId vehicleId;
+
+    private new Transform transform;
+
+    private void Awake()
+    {
+        transform = GetComponent<Transform>();
+
+        SingletonMonoBehaviour<PlayerProfile>.Instance.VehiclePassedIDChanged += OnVehiclePassIdChanged;
+        SingletonMonoBehaviour<PlayerProfile>.Instance.VehiclePassedID_freeBuildModeChanged += OnVehiclePassIdChanged;
+
+        var isVisible = IsVisible();
+        SetVisible(isVisible);
+    }
+
+    private bool IsVisible()
+    {
+        var playerDate = SingletonMonoBehaviour<PlayerProfile>.Instance;
+
+        var region = SingletonMonoBehaviour<RegionLoader>.Instance.currentRegion;
+        var level = SingletonMonoBehaviour<LevelLoader>.Instance.currentLevel;
+
+        switch (vehicleId)
+        {
+            case VehicleId.Car:
+                return playerDate.IsAccomplished(region, level, true);
+            case VehicleId.Truck:
+                return playerDate.IsTruckAccomplished(region, level, true);
+            case VehicleId.Juggernaut:
+                return playerDate.IsJuggernautAccomplished(region, level, true);
+        }
+
+        return true;
+    }
+
+    private void OnVehiclePassIdChanged(VehicleId vehicleId)
+    {
+        var isVisible = vehicleId >= this.vehicleId;
+        SetVisible(isVisible);
+    }
+
+    private void SetVisible(bool isVisible)
+    {
+        transform.SetChildrenActive(isVisible);
+    }
+}
