@@ -9,6 +9,7 @@ public class GamersNetworkInitialisation : SingletonMonoBehaviour<GamersNetworkI
 	// =================================================================================
 	protected void Start()
 	{
+		RegisterEvents();
 		TordeRel.GamersNetwork.GamersNetwork.Initialize();
 	}
 	

@@ -1,0 +1,8 @@
+// The materials a link of the bridge is built from.
+public enum BridgeLinkType
+{
+	Road,
+	Wood,
+	Steel,
+	Cable,
+}

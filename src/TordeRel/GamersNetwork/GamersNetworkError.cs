@@ -1,0 +1,8 @@
+namespace TordeRel.GamersNetwork
+{
+	public enum GamersNetworkError
+	{
+		AllRight,
+		ImplementationNotFoundOnGameObject
+	}
+}
