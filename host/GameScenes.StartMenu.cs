@@ -33,7 +33,18 @@ public static partial class GameScenes
 		AddVolumeSlider(handler.optionsWindow, "FxVolumeSlider", SetAudioSettings.AudioSettingType.FX);
 		handler.addOnsWindow = CreateWindowPrefab("AddOnsWindow", sprites, "ReturnButton", "DLC01_Werbebutton", "DLC02Trains_Werbebutton");
 
+		ComposeCheatGuiToggler(menu);
 		ComposeStartMenuExtras(menu, sprites);
+	}
+
+	// The cheat GUI, off until a long press (FingerGestures' recognizer sends OnLongPress to its object) toggles it.
+	static void ComposeCheatGuiToggler(GameObject menu)
+	{
+		TordeRel.CheatGui.CheatGui cheatGui = Add<TordeRel.CheatGui.CheatGui>(menu, "CheatGui");
+		cheatGui.enabled = false;
+		cheatGui.gameObject.AddComponent<BridgeConstructorOnLongPressOrGestureToggler>().cheatGui = cheatGui;
+		cheatGui.gameObject.AddComponent<OldFingerGestures.LongPressGestureRecognizer>().OnLongPress +=
+			source => source.gameObject.SendMessage("OnLongPress");
 	}
 
 	// The social and unlock-code buttons of the start menu, written beside this file.

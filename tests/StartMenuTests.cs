@@ -1,20 +1,235 @@
 using System.Collections.Generic;
+using System.Reflection;
+using TordeRel;
+using TordeRel.AdProvider;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StartMenuTests
 {
-	[Fact]
-	public void PlayGoesThroughTheMenuLoadingScreenToTheWorldMap()
+	static List<string> RecordLoadedScenes()
 	{
-		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		List<string> loaded = new List<string>();
 		ScreenController.Instance.SceneLoadedEvent += (sender, arguments) => loaded.Add(SceneManager.GetActiveScene().name);
+		return loaded;
+	}
 
-		EngineHost.Click(GameObject.Find("PlayButton"));
+	static void Click(string name)
+	{
+		EngineHost.Click(GameObject.Find(name));
+		EngineHost.RunFrame();
+	}
+
+	static string Look(string button)
+	{
+		return GameObject.Find(button).GetComponent<tk2dSprite>().CurrentSprite.name;
+	}
+
+	[Theory]
+	[InlineData(true, true)]
+	[InlineData(false, false)]
+	public void StartShowsTheVersionTheMainMenuAdAndPlaysTheMusicIfEnabled(bool musicEnabled, bool musicPlays)
+	{
+		GameScenes.Start(TestFolders.NewDataFolder());
+		PlayerPrefs.SetInt("MusicEnabled", musicEnabled ? 1 : 0);
+		GameScenes.RunUntilScene("StartMenu", 600);
+		EngineHost.RunFrame();
+
+		Assert.Equal(GameScenes.ApplicationVersion, GameObject.Find("VersionLabel").GetComponent<tk2dTextMesh>().text);
+		Assert.Equal(musicPlays, AudioController.IsPlaying("Music"));
+		Assert.Contains("Fullscreen:MainMenu", Object.FindObjectOfType<AdProviderImplementation_Chartboost>().shownAds);
+		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
+	}
+
+	[Theory]
+	[InlineData("PlayButton", false, "MenuLoadingScreen", "WorldMap")]
+	[InlineData("ExitButton", false, "MenuLoadingScreen", "ExitConfirmation")]
+	[InlineData("CreditsButton", false, "MenuLoadingScreen", "Credits")]
+	[InlineData("RestartGameButton", false, "MenuLoadingScreen", "RestartConfirmation")]
+	[InlineData("DLC01_Werbebutton", false, "MenuLoadingScreen", "DLCSplashScreen")]
+	[InlineData("DLC02Trains_Werbebutton", false, "MenuLoadingScreen", "DLC2TrainsSplashScreen")]
+	[InlineData("DLC01_Werbebutton", true, "demoSplashScreen")]
+	[InlineData("DLC02Trains_Werbebutton", true, "demoSplashScreen")]
+	public void SceneButtonsLoadTheirScene(string button, bool demo, params string[] scenes)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		BridgeConstructorApplication.Instance.isDemoVersion = demo;
+		List<string> loaded = RecordLoadedScenes();
+		int loadingScreens = 0;
+		ScreenController.Instance.SecondSceneLoadedEvent += (sender, arguments) => loadingScreens++;
+
+		EngineHost.Click(GameObject.Find(button));
 		EngineHost.RunFrames(3);
 
-		Assert.Equal(new[] { "MenuLoadingScreen", "WorldMap" }, loaded);
+		Assert.Equal(scenes, loaded);
+		Assert.Equal(scenes.Length - 1, loadingScreens);
+	}
+
+	[Theory]
+	[InlineData("MoreGamesWindowButton", "MoreGamesWindow(Clone)")]
+	[InlineData("OptionsWindowButton", "OptionsWindow(Clone)")]
+	[InlineData("AddOnsWindowButton", "AddOnsWindow(Clone)")]
+	public void AWindowTakesTheMenuCollidersUntilReturnRestoresThem(string button, string window)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		GameObject.Find("RestartGameButton").GetComponent<Collider>().enabled = false;
+
+		Click(button);
+		Assert.NotNull(GameObject.Find(window));
+		Click("PlayButton");
+		Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
+
+		Click("ReturnButton");
+		Assert.Null(GameObject.Find(window));
+		Assert.True(GameObject.Find("PlayButton").GetComponent<Collider>().enabled);
+		Assert.False(GameObject.Find("RestartGameButton").GetComponent<Collider>().enabled);
+	}
+
+	[Fact]
+	public void OptionsToggleMusicAndSfxAndSaveTheVolumesOnReturn()
+	{
+		string data = TestFolders.NewDataFolder();
+		GameScenes.StartToStartMenu(data);
+		Click("OptionsWindowButton");
+
+		Click("MusicButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("MusicEnabled"));
+		Assert.False(AudioController.IsMusicEnabled());
+		Assert.False(AudioController.IsPlaying("Music"));
+		Assert.Equal("MusicButton_up_toggled", Look("MusicButton"));
+		Click("MusicButton");
+		Assert.True(AudioController.IsPlaying("Music"));
+		Assert.Equal("MusicButton_up", Look("MusicButton"));
+
+		Click("SFXButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("SFXEnabled"));
+		Assert.Equal(0f, AudioController.GetCategoryVolume("GUI"));
+		Assert.Equal("SFXButton_up_toggled", Look("SFXButton"));
+		Click("SFXButton");
+		Assert.Equal(1f, AudioController.GetCategoryVolume("GUI"));
+		Assert.Equal("SFXButton_up", Look("SFXButton"));
+
+		Assert.Equal(1f, GameObject.Find("MusicVolumeSlider").GetComponent<UnityEngine.UI.Slider>().value);
+		GameObject.Find("MusicVolumeSlider").GetComponent<SetAudioSettings>().setAudioSettings(0.25f);
+		GameObject.Find("FxVolumeSlider").GetComponent<SetAudioSettings>().setAudioSettings(0.5f);
+		Assert.Equal(0.25f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal(0.5f, AudioController.GetCategoryVolume("Default"));
+		Click("ReturnButton");
+
+		EngineHost.Reset(data);
+		Assert.Equal(0.25f, PlayerPrefs.GetFloat("MusicVolume"));
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("FxVolume"));
+	}
+
+	[Theory]
+	[InlineData("StuntsCrossPromoButton", GameScenes.StuntsCrossPromoUrl)]
+	[InlineData("MedievalCrossPromoButton", GameScenes.MedievalCrossPromoUrl)]
+	[InlineData("PlaygroundCrossPromoButton", GameScenes.PlaygroundCrossPromoUrl)]
+	public void MoreGamesOpensTheCrossPromotionUrl(string button, string url)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		Click("MoreGamesWindowButton");
+
+		Click(button);
+
+		Assert.Equal(new[] { url }, EngineHost.OpenedUrls);
+	}
+
+	[Fact]
+	public void MoreGamesShowsTheMoreAppsScreenAndRestorePurchasesRestoresThePaidDlc()
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		Object.FindObjectOfType<SteamInAppStoreImplementation>().MarkPaidForTest("Dlc1");
+
+		Click("RestorePurchases");
+		Click("MoreGamesWindowButton");
+		Click("MoreGamesButton");
+
+		Assert.Contains("Log: InAppStore: restored Dlc1", EngineHost.Log);
+		Assert.Contains("MoreApps", Object.FindObjectOfType<AdProviderImplementation_Chartboost>().shownAds);
+	}
+
+	[Fact]
+	public void ADisabledButtonDoesNothingAndAnUnknownOneLogsAnError()
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		GameObject menu = GameObject.Find("StartMenu");
+		GameScenes.AddSpriteButton(menu, "UnknownButton", menu.GetComponentInChildren<tk2dSpriteCollectionData>());
+		GameObject.Find("PlayButton").GetComponent<SpriteButton>().isEnabled = false;
+		EngineHost.RunFrame();
+
+		Click("PlayButton");
+		Click("UnknownButton");
+		EngineHost.RunFrames(2);
+
+		Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
+		Assert.Equal("PlayButton_disabled", Look("PlayButton"));
+		Assert.Contains("Error: StartMenu:ButtonHandler: Unhandled button press 'UnknownButton'", EngineHost.Log);
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void SignInAndTheAchievementAndLeaderboardButtonsShownOnlyWhileSignedIn(bool signedIn)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		TordeRel.GamersNetwork.GamersNetwork.Instance.disabled = !signedIn;
+		Click("GamersNetworkButton");
+
+		Assert.Equal(signedIn ? 1 : 2, PlayerPrefs.GetInt("CallGamersNetworkInitialisationOnStartup"));
+
+		Assert.Equal(signedIn, GameObject.Find("AchievementButton") != null);
+		Assert.Equal(signedIn, GameObject.Find("LeaderboardButton") != null);
+		if (signedIn)
+		{
+			Click("AchievementButton");
+			Click("LeaderboardButton");
+			Assert.Equal(new[] { "Achievements", "Leaderboards" }, Object.FindObjectOfType<GamersNetworkImplementation_Steam>().shownScreens);
+		}
+	}
+
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TheCheatGuiTogglesOnlyWhileAllowed(bool allowed)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		Cheat.Instance.allowGui = allowed;
+
+		EngineHost.QueueGuiClick("Show Cheat GUIs (Shift + C)");
+		EngineHost.RunFrame();
+		Assert.Equal(allowed, Cheat.Instance.showGui);
+		Cheat.Instance.showGui = false;
+
+		OldFingerGestures.FingerGestures.SimulateLongPress(Vector2.zero);
+		Assert.Equal(allowed, Object.FindObjectOfType<TordeRel.CheatGui.CheatGui>().enabled);
+		Assert.Equal(allowed, Cheat.Instance.showGui);
+	}
+
+	[Theory]
+	[InlineData("GoToWorldMap", "WorldMap", "GoToStartMenu", true, "StartMenu")]
+	[InlineData("GoToDlc1SplashScreen", "DLCSplashScreen", "GoToSceneBeforeDlc1Splash", true, "StartMenu")]
+	[InlineData("GoToDlc2TrainsSplashScreen", "DLC2TrainsSplashScreen", "GoToSceneBeforeDlc2TrainsSplash", true, "StartMenu")]
+	[InlineData("GoToDlc2TrainsSplashScreen", "DLC2TrainsSplashScreen", "GoToSceneBeforeDlc2TrainsSplash", false, "Region10")]
+	public void ScreenControllerGoesThereAndBackThroughTheLoadingScreen(string goTo, string splash, string goBack, bool loadScene, string back)
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		ScreenController screens = ScreenController.Instance;
+		List<string> loaded = RecordLoadedScenes();
+		Call(screens, goTo, goTo.Contains("Dlc2") ? new object[] { loadScene } : null);
+		EngineHost.RunFrames(3);
+
+		Call(screens, goBack, null);
+		EngineHost.RunFrames(3);
+
+		Assert.Equal(new[] { "MenuLoadingScreen", splash, "MenuLoadingScreen", back }, loaded);
+		Assert.Equal(back, screens.GetCurrentScene());
+	}
+
+	// The way back from the splash screens is internal to the game's scripts.
+	static void Call(ScreenController screens, string method, object[] arguments)
+	{
+		typeof(ScreenController).GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(screens, arguments);
 	}
 }

@@ -82,6 +82,12 @@ namespace UnityEngine
 			Engine.RefreshHierarchy(this);
 		}
 
+		// Calls the message on the object's enabled behaviours.
+		public void SendMessage(string methodName)
+		{
+			Engine.SendToObject(this, methodName);
+		}
+
 		public Component AddComponent(Type componentType)
 		{
 			return Engine.AddComponent(this, componentType);
