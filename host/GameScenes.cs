@@ -87,7 +87,7 @@ public static partial class GameScenes
 		application.shopURLFullVersion = application.shopURL;
 		application.shopURL_PcMac = application.shopURL;
 		application.shopURLFullVersion_PcMac = application.shopURL;
-		application.webURL = "https://www.example.invalid/bridge-constructor";
+		application.webURL = "http://www.example.invalid/bridge-constructor";
 		application.useSteam = true;
 
 		Add<Cheat>(root, "Cheat");
