@@ -12,6 +12,9 @@ public static partial class GameScenes
 	public const string EntrySceneName = "EntryScene";
 	public const string ApplicationVersion = "1.4.2 (build 7)";
 
+	// Set before Start to configure the application as another build's entry scene would (null: as composed here).
+	public static Action<BridgeConstructorApplication> ConfigureApplication;
+
 	public static string LocalizationTablePath
 	{
 		get { return Path.Combine(AppContext.BaseDirectory, "Resources", "Localization.txt"); }
@@ -89,6 +92,10 @@ public static partial class GameScenes
 		application.shopURLFullVersion_PcMac = application.shopURL;
 		application.webURL = "https://www.example.invalid/bridge-constructor";
 		application.useSteam = true;
+		if (ConfigureApplication != null)
+		{
+			ConfigureApplication(application);
+		}
 
 		Add<Cheat>(root, "Cheat");
 		Localizer localizer = Add<Localizer>(root, "Localizer");
@@ -122,6 +129,7 @@ public static partial class GameScenes
 		Add<AudioController>(root, "AudioController");
 		Add<AudioSettings>(root, "AudioSettings");
 		Add<GetSocialManager>(root, "GetSocialManager");
+		Add<MonoHttpsWorkaround>(root, "MonoHttpsWorkaround");
 		SetAppIDForUnlockCodeSystem unlockCodeSystem = Add<SetAppIDForUnlockCodeSystem>(root, "UnlockCodeSystem");
 		unlockCodeSystem.productLine = "BridgeConstructor";
 		unlockCodeSystem.appId_FULL = 2;
