@@ -114,7 +114,7 @@ public static partial class GameScenes
 		Add<RegionLoader>(root, "RegionLoader");
 		Add<LevelLoader>(root, "LevelLoader");
 		Add<ScreenController>(root, "ScreenController");
-		Add<SavegameController>(root, "SavegameController");
+		SetDefaultSavegames(Add<SavegameController>(root, "SavegameController"));
 		Add<Achievements>(root, "Achievements");
 		Add<Leaderboards>(root, "Leaderboards");
 
@@ -166,6 +166,26 @@ public static partial class GameScenes
 		GameObject purchaseDialogPrefab = EngineHost.CreatePrefab("InAppPurchaseDialog");
 		purchaseDialogPrefab.AddComponent<BridgeConstructor.InAppPurchaseDialog>();
 		SetSerializedField(inAppStore, "purchaseDialogPrefab", purchaseDialogPrefab);
+	}
+
+	// The default bridges the game ships (src/Resources/DefaultSaves/Region<r>Level<l>.bridge), listed as the scene lists them.
+	static void SetDefaultSavegames(SavegameController savegameController)
+	{
+		Type defaultSavegameType = typeof(SavegameController).GetNestedType("DefaultSavegame", System.Reflection.BindingFlags.NonPublic);
+		string[] files = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "Resources", "DefaultSaves"), "*.bridge");
+		Array defaultSavegames = Array.CreateInstance(defaultSavegameType, files.Length);
+		for (int i = 0; i < files.Length; ++i)
+		{
+			int region;
+			int level;
+			Identifier.ExtractRegionAndLevel(Path.GetFileNameWithoutExtension(files[i]), out region, out level);
+			object defaultSavegame = Activator.CreateInstance(defaultSavegameType, true);
+			SetSerializedField(defaultSavegame, "region", region);
+			SetSerializedField(defaultSavegame, "level", level);
+			SetSerializedField(defaultSavegame, "file", new TextAsset(File.ReadAllBytes(files[i])));
+			defaultSavegames.SetValue(defaultSavegame, i);
+		}
+		SetSerializedField(savegameController, "defaultSavegames", defaultSavegames);
 	}
 
 	// Sets a private [SerializeField] as the scene file does.

@@ -65,28 +65,36 @@ public class BridgeTests
 	}
 
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void LoadingWithTheSceneRestoresTheBridgeOnceTheLevelIsLoaded(bool autosave)
+	[InlineData("slot")]
+	[InlineData("autosave")]
+	[InlineData("default")] // the shipped default bridge of Region0Level0 is the small bridge
+	public void LoadingWithTheSceneRestoresTheBridgeOnceTheLevelIsLoaded(string savegame)
 	{
-		BridgeController bridge = StartLevel(0, 1);
+		int level = savegame == "default" ? 0 : 1;
+		BridgeController bridge = StartLevel(0, level);
 		string[] built = BuildSmallBridge(bridge);
 		var loaded = new List<string>();
 		ScreenController.Instance.SceneLoadedEvent += (sender, arguments) => loaded.Add(SceneManager.GetActiveScene().name);
 
-		if (autosave)
+		if (savegame == "autosave")
 		{
 			SavegameController.Instance.CreateAutosave(0, 1);
 			SavegameController.Instance.LoadAutosaveWithScene(0, 1);
 		}
-		else
+		else if (savegame == "slot")
 		{
 			SavegameController.Instance.CreateSavegame(0, 1, 2);
 			SavegameController.Instance.LoadSavegameWithScene(0, 1, 2);
 		}
+		else
+		{
+			Assert.False(SavegameController.Instance.HasDefaultSavegame(0, 1));
+			Assert.True(SavegameController.Instance.HasDefaultSavegame(0, 0));
+			SavegameController.Instance.LoadDefaultSaveWithScene(0, 0);
+		}
 		EngineHost.RunFrames(3);
 
-		Assert.Equal(new[] { "MenuLoadingScreen", "Region0Level1" }, loaded);
+		Assert.Equal(new[] { "MenuLoadingScreen", "Region0Level" + level }, loaded);
 		Assert.NotSame(bridge, BridgeController.Instance);
 		Assert.Equal(built, Links(BridgeController.Instance));
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Warning: ") || line.StartsWith("Error: "));

@@ -308,6 +308,11 @@ namespace UnityEngine
 			data = Encoding.UTF8.GetBytes(text ?? "");
 		}
 
+		public TextAsset(byte[] bytes)
+		{
+			data = (byte[])bytes.Clone();
+		}
+
 		public string text { get { return Encoding.UTF8.GetString(data); } }
 		public byte[] bytes { get { return (byte[])data.Clone(); } }
 	}
