@@ -82,6 +82,11 @@ namespace UnityEngine
 			Engine.RefreshHierarchy(this);
 		}
 
+		public void SendMessage(string methodName)
+		{
+			Engine.SendToObject(this, methodName);
+		}
+
 		public Component AddComponent(Type componentType)
 		{
 			return Engine.AddComponent(this, componentType);

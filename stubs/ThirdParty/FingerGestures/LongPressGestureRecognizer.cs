@@ -10,6 +10,9 @@ namespace OldFingerGestures
 
 		public event EventDelegate OnLongPress;
 
+		// Also send the OnLongPress message to the recognizer's object.
+		public bool UseSendMessage;
+
 		internal void RecognizeLongPress(Vector2 position)
 		{
 			StartPosition = position;
@@ -17,6 +20,10 @@ namespace OldFingerGestures
 			if (OnLongPress != null)
 			{
 				OnLongPress(this);
+			}
+			if (UseSendMessage)
+			{
+				gameObject.SendMessage("OnLongPress");
 			}
 		}
 	}
