@@ -43,8 +43,7 @@ public static partial class GameScenes
 		TordeRel.CheatGui.CheatGui cheatGui = Add<TordeRel.CheatGui.CheatGui>(menu, "CheatGui");
 		cheatGui.enabled = false;
 		cheatGui.gameObject.AddComponent<BridgeConstructorOnLongPressOrGestureToggler>().cheatGui = cheatGui;
-		cheatGui.gameObject.AddComponent<OldFingerGestures.LongPressGestureRecognizer>().OnLongPress +=
-			source => source.gameObject.SendMessage("OnLongPress");
+		cheatGui.gameObject.AddComponent<OldFingerGestures.LongPressGestureRecognizer>().UseSendMessage = true;
 	}
 
 	// The social and unlock-code buttons of the start menu, written beside this file.
