@@ -18,6 +18,9 @@ namespace UnityEngine
 		public static List<string> OpenedUrls { get; } = new List<string>();
 		public static List<string> Log { get; } = new List<string>();
 
+		// The texts of the GUI controls drawn by the last frame's OnGUI
+		public static List<string> DrawnGuiTexts { get { return GUI.drawnTexts; } }
+
 		public static void Reset(string persistentDataPath)
 		{
 			Engine.Reset();
