@@ -54,7 +54,7 @@ public class CloudStorageTests
 	// What the GUI drew in the last frame.
 	static List<string> Drawn
 	{
-		get { return (List<string>)typeof(GUI).GetField("drawnTexts", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+		get { return EngineHost.DrawnGuiTexts; }
 	}
 
 	static int LocalChangesFlag
