@@ -10,8 +10,10 @@ using Version = PersistentProfile.Version;
 
 public class ProfileTests
 {
-	[Fact]
-	public void ProgressMadeAfterTheStartIsSavedOnQuitAndLoadedOnRestart()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ProgressMadeAfterTheStartIsSavedOnQuitOrPauseAndLoadedOnRestart(bool pause)
 	{
 		string data = TestFolders.NewDataFolder();
 		PlayerProfile profile = StartGame(data);
@@ -22,7 +24,14 @@ public class ProfileTests
 		profile.ingameCredits = 25;
 		profile.IsHintTutorialPassed = true;
 		Assert.Equal(new long[] { 500 }, UnityEngine.Object.FindObjectOfType<GamersNetworkImplementation_Steam>().leaderboardScores["Region0Total"]);
-		Application.Quit();
+		if (pause)
+		{
+			EngineHost.Pause(true);
+		}
+		else
+		{
+			Application.Quit();
+		}
 
 		profile = StartGame(data);
 		Assert.True(profile.IsTruckAccomplished(0, 0, false));

@@ -12,24 +12,16 @@ namespace UnityEngine
 		public static float time { get { return (float)Engine.time; } }
 		public static float deltaTime { get { return Engine.deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)Engine.time; } }
-		public static int frameCount { get { return Engine.frameCount; } }
 	}
 
 	public struct Resolution
 	{
-		public int width { get; set; }
-		public int height { get; set; }
 		public int refreshRate { get; set; }
 	}
 
 	public enum ScreenOrientation
 	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
 		LandscapeLeft = 3,
-		Landscape = 3,
-		LandscapeRight = 4,
 		AutoRotation = 5
 	}
 
@@ -48,8 +40,6 @@ namespace UnityEngine
 			get
 			{
 				Resolution r = new Resolution();
-				r.width = screenWidth;
-				r.height = screenHeight;
 				r.refreshRate = 60;
 				return r;
 			}
@@ -81,49 +71,7 @@ namespace UnityEngine
 
 	public enum SystemLanguage
 	{
-		Afrikaans = 0,
-		Arabic = 1,
-		Basque = 2,
-		Belarusian = 3,
-		Bulgarian = 4,
-		Catalan = 5,
-		Chinese = 6,
-		Czech = 7,
-		Danish = 8,
-		Dutch = 9,
-		English = 10,
-		Estonian = 11,
-		Faroese = 12,
-		Finnish = 13,
-		French = 14,
-		German = 15,
-		Greek = 16,
-		Hebrew = 17,
-		Hungarian = 18,
-		Icelandic = 19,
-		Indonesian = 20,
-		Italian = 21,
-		Japanese = 22,
-		Korean = 23,
-		Latvian = 24,
-		Lithuanian = 25,
-		Norwegian = 26,
-		Polish = 27,
-		Portuguese = 28,
-		Romanian = 29,
-		Russian = 30,
-		SerboCroatian = 31,
-		Slovak = 32,
-		Slovenian = 33,
-		Spanish = 34,
-		Swedish = 35,
-		Thai = 36,
-		Turkish = 37,
-		Ukrainian = 38,
-		Vietnamese = 39,
-		ChineseSimplified = 40,
-		ChineseTraditional = 41,
-		Unknown = 42
+		English = 10
 	}
 
 	public enum RuntimePlatform
@@ -137,8 +85,6 @@ namespace UnityEngine
 		IPhonePlayer = 8,
 		Android = 11,
 		LinuxPlayer = 13,
-		LinuxEditor = 16,
-		WebGLPlayer = 17,
 		WSAPlayerX86 = 18,
 		WSAPlayerX64 = 19,
 		WSAPlayerARM = 20,
@@ -232,9 +178,6 @@ namespace UnityEngine
 					case "float":
 						values[key] = float.Parse(text, CultureInfo.InvariantCulture);
 						break;
-					case "string":
-						values[key] = text;
-						break;
 				}
 			}
 		}
@@ -251,15 +194,10 @@ namespace UnityEngine
 					type = "int";
 					text = i.ToString(CultureInfo.InvariantCulture);
 				}
-				else if (pair.Value is float f)
-				{
-					type = "float";
-					text = f.ToString("R", CultureInfo.InvariantCulture);
-				}
 				else
 				{
-					type = "string";
-					text = (string)pair.Value;
+					type = "float";
+					text = ((float)pair.Value).ToString("R", CultureInfo.InvariantCulture);
 				}
 				sb.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(text)).Append('\n');
 			}
@@ -319,25 +257,9 @@ namespace UnityEngine
 			Values[key] = value;
 		}
 
-		public static string GetString(string key, string defaultValue = "")
-		{
-			object v;
-			return Values.TryGetValue(key, out v) && v is string s ? s : defaultValue;
-		}
-
-		public static void SetString(string key, string value)
-		{
-			Values[key] = value ?? "";
-		}
-
 		public static bool HasKey(string key)
 		{
 			return Values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
 		}
 	}
 
@@ -359,11 +281,6 @@ namespace UnityEngine
 			level = Mathf.Clamp(index, 0, levelNames.Length - 1);
 		}
 
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges)
-		{
-			SetQualityLevel(index);
-		}
-
 		internal static void Reset()
 		{
 			level = levelNames.Length - 1;
@@ -373,8 +290,7 @@ namespace UnityEngine
 
 	public sealed class Input
 	{
-		public static bool multiTouchEnabled { get; set; }
-		public static Vector3 mousePosition { get; internal set; }
+		public static bool multiTouchEnabled { get; }
 	}
 
 	public sealed class Debug
@@ -387,9 +303,7 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write("Log: ", message); }
-		public static void Log(object message, Object context) { Write("Log: ", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Error: ", exception); }

@@ -17,16 +17,8 @@ namespace UnityEngine
 		public GameObject gameObject { get { return owner; } }
 		public Transform transform { get { return (object)owner == null ? null : owner.transform; } }
 
-		public string tag
-		{
-			get { return owner.tag; }
-			set { owner.tag = value; }
-		}
-
-		public bool CompareTag(string tag) { return owner.CompareTag(tag); }
 		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
-		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
@@ -122,10 +114,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-
 		public Matrix4x4 localToWorldMatrix
 		{
 			get
@@ -136,9 +124,6 @@ namespace UnityEngine
 		}
 
 		public Matrix4x4 worldToLocalMatrix { get { return localToWorldMatrix.inverse; } }
-
-		public Vector3 TransformPoint(Vector3 position) { return localToWorldMatrix.MultiplyPoint3x4(position); }
-		public Vector3 InverseTransformPoint(Vector3 position) { return worldToLocalMatrix.MultiplyPoint3x4(position); }
 
 		public Transform parent
 		{
@@ -238,16 +223,6 @@ namespace UnityEngine
 			{
 				rotation = Quaternion.AngleAxis(angle, axis) * rotation;
 			}
-		}
-
-		public void Rotate(Vector3 axis, float angle)
-		{
-			Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 eulers)
-		{
-			ownLocalRotation = ownLocalRotation * Quaternion.Euler(eulers);
 		}
 	}
 }

@@ -11,9 +11,8 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		public const float DefaultDeltaTime = 1f / 60f;
+		internal const float DeltaTime = 1f / 60f;
 
-		public static float DeltaTime { get; set; } = DefaultDeltaTime;
 		public static bool IsQuitRequested { get { return Engine.quitRequested; } }
 		public static List<string> OpenedUrls { get; } = new List<string>();
 		public static List<string> Log { get; } = new List<string>();
@@ -26,7 +25,6 @@ namespace UnityEngine
 			Engine.Reset();
 			OpenedUrls.Clear();
 			Log.Clear();
-			DeltaTime = DefaultDeltaTime;
 			Application.SetPersistentDataPath(persistentDataPath);
 			PlayerPrefs.Load();
 		}
@@ -84,6 +82,11 @@ namespace UnityEngine
 			Engine.SendToObject(go, "OnMouseExit");
 		}
 
+		public static void Pause(bool paused)
+		{
+			Engine.SendToAll("OnApplicationPause", paused);
+		}
+
 		public static void QueueGuiClick(string label)
 		{
 			GUI.queuedClicks.Add(label);
@@ -92,11 +95,6 @@ namespace UnityEngine
 		public static void SetScreen(int width, int height, float dpi)
 		{
 			Screen.Set(width, height, dpi);
-		}
-
-		public static void Pause(bool paused)
-		{
-			Engine.SendToAll("OnApplicationPause", paused);
 		}
 	}
 
@@ -483,7 +481,7 @@ namespace UnityEngine
 
 		// ---- cloning ----
 
-		internal static Object Instantiate(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
+		internal static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
 		{
 			if ((object)original == null || original.destroyed)
 			{
@@ -513,16 +511,12 @@ namespace UnityEngine
 				}
 			}
 			clone.name = source.name + "(Clone)";
-			if ((object)parent != null)
-			{
-				clone.transform.SetParent(parent, false);
-			}
 			if (place)
 			{
 				clone.transform.position = position;
 				clone.transform.rotation = rotation;
 			}
-			else if ((object)parent == null)
+			else
 			{
 				clone.transform.position = source.transform.position;
 				clone.transform.rotation = source.transform.rotation;
@@ -558,7 +552,6 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(source.name);
 			go.tag = source.tag;
-			go.layer = source.layer;
 			go.activeSelfFlag = source.activeSelfFlag;
 			Transform t = go.transform;
 			t.localPosition = source.transform.localPosition;

@@ -8,13 +8,7 @@ namespace UnityEngine
 	{
 		UpperLeft = 0,
 		UpperCenter = 1,
-		UpperRight = 2,
-		MiddleLeft = 3,
-		MiddleCenter = 4,
-		MiddleRight = 5,
-		LowerLeft = 6,
-		LowerCenter = 7,
-		LowerRight = 8
+		MiddleCenter = 4
 	}
 
 	public sealed class GUIStyle
@@ -37,8 +31,8 @@ namespace UnityEngine
 
 	public sealed class GUISkin : Object
 	{
-		public GUIStyle box { get; set; } = new GUIStyle { alignment = TextAnchor.UpperCenter };
-		public GUIStyle button { get; set; } = new GUIStyle { alignment = TextAnchor.MiddleCenter };
+		public GUIStyle box { get; } = new GUIStyle { alignment = TextAnchor.UpperCenter };
+		public GUIStyle button { get; } = new GUIStyle { alignment = TextAnchor.MiddleCenter };
 	}
 
 	public sealed class GUILayoutOption
@@ -69,7 +63,6 @@ namespace UnityEngine
 				}
 				return currentSkin;
 			}
-			set { currentSkin = value; }
 		}
 
 		public static Color color { get; set; } = Color.white;
@@ -103,11 +96,6 @@ namespace UnityEngine
 		}
 
 		public static void Label(Rect position, string text)
-		{
-			Draw(text, false);
-		}
-
-		public static void Box(Rect position, string text)
 		{
 			Draw(text, false);
 		}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.dll): GameObject with components, active flags, tags and layers.
+// Stand-in for the Unity engine (UnityEngine.dll): GameObject with components, active flags and tags.
 using System;
 using System.Collections.Generic;
 
@@ -14,11 +14,6 @@ namespace UnityEngine
 		Transform ownTransform;
 		string ownTag = "Untagged";
 
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -30,7 +25,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return ownTransform; } }
 		public GameObject gameObject { get { return this; } }
-		public int layer { get; set; }
 
 		public string tag
 		{

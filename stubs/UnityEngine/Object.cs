@@ -126,39 +126,14 @@ namespace UnityEngine
 			go.dontDestroyOnLoad = true;
 		}
 
-		public static Object Instantiate(Object original)
-		{
-			return Engine.Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Engine.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Engine.Instantiate(original, null, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Engine.Instantiate(original, parent, true, position, rotation);
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			return (T)Engine.Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Engine.Instantiate(original, parent, false, Vector3.zero, Quaternion.identity);
+			return (T)Engine.Instantiate(original, false, Vector3.zero, Quaternion.identity);
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return (T)Engine.Instantiate(original, null, true, position, rotation);
+			return (T)Engine.Instantiate(original, true, position, rotation);
 		}
 
 		public static Object FindObjectOfType(Type type)

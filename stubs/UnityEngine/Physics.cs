@@ -29,11 +29,6 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; } = Vector3.zero;
 		public float mass { get; set; } = 1f;
 
-		public void AddForce(Vector3 force)
-		{
-			velocity += force / mass;
-		}
-
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
 		{
 			Vector3 offset = transform.position - explosionPosition;
@@ -55,22 +50,8 @@ namespace UnityEngine
 			rayDirection = direction.normalized;
 		}
 
-		public Vector3 origin
-		{
-			get { return rayOrigin; }
-			set { rayOrigin = value; }
-		}
-
-		public Vector3 direction
-		{
-			get { return rayDirection; }
-			set { rayDirection = value.normalized; }
-		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return rayOrigin + rayDirection * distance;
-		}
+		public Vector3 origin { get { return rayOrigin; } }
+		public Vector3 direction { get { return rayDirection; } }
 	}
 
 	public struct Plane
@@ -83,9 +64,6 @@ namespace UnityEngine
 			planeNormal = inNormal.normalized;
 			planeDistance = -Vector3.Dot(planeNormal, inPoint);
 		}
-
-		public Vector3 normal { get { return planeNormal; } }
-		public float distance { get { return planeDistance; } }
 
 		public bool Raycast(Ray ray, out float enter)
 		{

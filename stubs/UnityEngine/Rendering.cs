@@ -43,61 +43,21 @@ namespace UnityEngine
 	{
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = (object)shader != null ? shader.name : "";
 		}
 
-		public Material(Material source)
-		{
-			shader = source.shader;
-			name = source.name;
-			mainTextureScale = source.mainTextureScale;
-			mainTextureOffset = source.mainTextureOffset;
-		}
-
-		public Shader shader { get; set; }
 		public Vector2 mainTextureScale { get; set; } = Vector2.one;
 		public Vector2 mainTextureOffset { get; set; } = Vector2.zero;
 	}
 
 	public class Renderer : Component
 	{
-		Material sharedMat;
-		bool ownsMaterial;
-
 		public bool enabled { get; set; } = true;
 		public int lightmapIndex { get; set; } = -1;
 		public bool isPartOfStaticBatch { get; internal set; }
 		public Transform staticBatchRootTransform { get; internal set; }
 
-		public Material sharedMaterial
-		{
-			get { return sharedMat; }
-			set
-			{
-				sharedMat = value;
-				ownsMaterial = false;
-			}
-		}
-
-		public Material material
-		{
-			get
-			{
-				if (!ownsMaterial && sharedMat)
-				{
-					sharedMat = new Material(sharedMat);
-					sharedMat.name += " (Instance)";
-					ownsMaterial = true;
-				}
-				return sharedMat;
-			}
-			set
-			{
-				sharedMat = value;
-				ownsMaterial = true;
-			}
-		}
+		public Material material { get; set; }
 	}
 
 	public class MeshRenderer : Renderer
@@ -108,22 +68,6 @@ namespace UnityEngine
 	{
 		readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
 
-		public int positionCount
-		{
-			get { return positions.Count; }
-			set
-			{
-				while (positions.Count < value)
-				{
-					positions.Add(Vector3.zero);
-				}
-				if (positions.Count > value)
-				{
-					positions.RemoveRange(value, positions.Count - value);
-				}
-			}
-		}
-
 		public void SetPosition(int index, Vector3 position)
 		{
 			if (index < 0 || index >= positions.Count)
@@ -133,35 +77,22 @@ namespace UnityEngine
 			}
 			positions[index] = position;
 		}
-
-		public Vector3 GetPosition(int index)
-		{
-			return positions[index];
-		}
 	}
 
 	public sealed class ParticleSystem : Component
 	{
 		double startTime = Engine.time;
-		bool playing = true;
 
 		public float duration { get; set; } = 5f;
-		public bool isPlaying { get { return IsAlive(); } }
 
 		public void Play()
 		{
 			startTime = Engine.time;
-			playing = true;
-		}
-
-		public void Stop()
-		{
-			playing = false;
 		}
 
 		public bool IsAlive()
 		{
-			return playing && Engine.time - startTime < duration;
+			return Engine.time - startTime < duration;
 		}
 	}
 
@@ -188,8 +119,6 @@ namespace UnityEngine
 	{
 		static readonly string[] builtInLayers = { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" };
 
-		public int value;
-
 		public static int NameToLayer(string layerName)
 		{
 			return Array.IndexOf(builtInLayers, layerName);
@@ -198,10 +127,7 @@ namespace UnityEngine
 
 	public enum TextureFormat
 	{
-		Alpha8 = 1,
-		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
+		RGB24 = 3
 	}
 
 	public class Texture : Object
@@ -228,26 +154,16 @@ namespace UnityEngine
 		public RenderTexture(int width, int height, int depth)
 			: base(width, height)
 		{
-			this.depth = depth;
 		}
-
-		public int depth { get; set; }
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		public Texture2D(int width, int height)
-			: this(width, height, TextureFormat.RGBA32, true)
-		{
-		}
-
 		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
 			: base(width, height)
 		{
-			format = textureFormat;
 		}
 
-		public TextureFormat format { get; private set; }
 		public uint updateCount { get; private set; }
 
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -283,19 +199,9 @@ namespace UnityEngine
 			return (Color32[])pixels.Clone();
 		}
 
-		public void SetPixels32(Color32[] colors)
-		{
-			if (colors.Length != pixels.Length)
-			{
-				Debug.LogError("SetPixels32 called with invalid number of pixels in the array");
-				return;
-			}
-			Array.Copy(colors, pixels, pixels.Length);
-		}
-
 		public byte[] EncodeToPNG()
 		{
-			return Png.Encode(width, height, pixels, format != TextureFormat.RGB24);
+			return Png.Encode(width, height, pixels);
 		}
 	}
 
@@ -327,7 +233,6 @@ namespace UnityEngine
 		public float orthographicSize { get; set; } = 5f;
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public RenderTexture targetTexture { get; set; }
 
 		public static Camera main
@@ -505,10 +410,9 @@ namespace UnityEngine
 			WriteUInt32(s, Crc(chunk, 0, chunk.Length));
 		}
 
-		// Pixels are stored bottom-up (as Unity's textures); PNG rows go top-down.
-		internal static byte[] Encode(int width, int height, Color32[] pixels, bool alpha)
+		// Pixels are stored bottom-up (as Unity's textures); PNG rows go top-down. RGB24 textures give RGB PNGs.
+		internal static byte[] Encode(int width, int height, Color32[] pixels)
 		{
-			int channels = alpha ? 4 : 3;
 			MemoryStream raw = new MemoryStream();
 			for (int y = height - 1; y >= 0; y--)
 			{
@@ -519,10 +423,6 @@ namespace UnityEngine
 					raw.WriteByte(c.r);
 					raw.WriteByte(c.g);
 					raw.WriteByte(c.b);
-					if (alpha)
-					{
-						raw.WriteByte(c.a);
-					}
 				}
 			}
 			MemoryStream compressed = new MemoryStream();
@@ -535,7 +435,7 @@ namespace UnityEngine
 			WriteUInt32(header, (uint)width);
 			WriteUInt32(header, (uint)height);
 			header.WriteByte(8);
-			header.WriteByte((byte)(channels == 4 ? 6 : 2));
+			header.WriteByte(2);
 			header.WriteByte(0);
 			header.WriteByte(0);
 			header.WriteByte(0);

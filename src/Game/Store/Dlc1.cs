@@ -1,31 +1,19 @@
-using UnityEngine;
-
 namespace TordeRel
 {
-	// Slope Mania, the first DLC world: acquired when the store reports it purchased or a service code unlocks it;
-	// kept in PlayerPrefs
+	// Slope Mania, the first DLC world: acquired when the store reports it purchased or a service code unlocks it
+	// (PlayerProfile applies its saved service-code unlock again at every start)
 	public class Dlc1 : SingletonMonoBehaviour<Dlc1>
 	{
-		private const string acquiredKey = "Dlc1Acquired";
+		private bool acquired;
 
 		public bool IsAcquired()
 		{
-			if (PlayerPrefs.GetInt(acquiredKey, 0) == 1)
-			{
-				return true;
-			}
-			if (InAppStoreManager.IsPurchasedInStore(InAppStoreManager.Product.Dlc1))
-			{
-				SetAcquired();
-				return true;
-			}
-			return false;
+			return acquired || InAppStoreManager.IsPurchasedInStore(InAppStoreManager.Product.Dlc1);
 		}
 
 		public void SetAcquired()
 		{
-			PlayerPrefs.SetInt(acquiredKey, 1);
-			PlayerPrefs.Save();
+			acquired = true;
 		}
 
 		// The juggernaut's progress counts in a region's world: in the default world once it is completed with trucks,

@@ -4,12 +4,10 @@ namespace TordeRel.InAppStore
 	public class InAppStorePurchaseInfo
 	{
 		public readonly string productID;
-		public readonly string transactionID;
 
-		public InAppStorePurchaseInfo(string productID, string transactionID)
+		public InAppStorePurchaseInfo(string productID)
 		{
 			this.productID = productID;
-			this.transactionID = transactionID;
 		}
 	}
 }

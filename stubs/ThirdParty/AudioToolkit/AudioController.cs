@@ -41,11 +41,6 @@ public class AudioController : SingletonMonoBehaviour<AudioController>
 		}
 	}
 
-	public static void StopMusic()
-	{
-		Current.currentMusic = null;
-	}
-
 	public static void Stop(string audioID)
 	{
 		AudioState current = Current;

@@ -33,7 +33,7 @@ namespace TordeRel.InAppStore
 		{
 			if (_isInitialized && _paidProductIDs.Contains(productID))
 			{
-				succeeded(new InAppStorePurchaseInfo(productID, "debug-" + Guid.NewGuid().ToString("N")));
+				succeeded(new InAppStorePurchaseInfo(productID));
 			}
 			else
 			{
@@ -49,7 +49,7 @@ namespace TordeRel.InAppStore
 			}
 			foreach (string productID in _paidProductIDs)
 			{
-				restored(new InAppStorePurchaseInfo(productID, "debug-restored"));
+				restored(new InAppStorePurchaseInfo(productID));
 			}
 		}
 
@@ -57,7 +57,7 @@ namespace TordeRel.InAppStore
 		{
 			if (_isInitialized && _paidProductIDs.Contains(productID))
 			{
-				succeeded(new InAppStorePurchaseInfo(productID, "debug-" + Guid.NewGuid().ToString("N")));
+				succeeded(new InAppStorePurchaseInfo(productID));
 			}
 			else
 			{

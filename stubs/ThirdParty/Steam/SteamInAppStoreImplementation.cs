@@ -37,7 +37,7 @@ public class SteamInAppStoreImplementation : MonoBehaviour, IInAppStoreImplement
 		}
 		else if (_paidProductIDs.Contains(productID))
 		{
-			succeeded(new InAppStorePurchaseInfo(productID, "steam-" + Guid.NewGuid().ToString("N")));
+			succeeded(new InAppStorePurchaseInfo(productID));
 		}
 		else
 		{
@@ -53,7 +53,7 @@ public class SteamInAppStoreImplementation : MonoBehaviour, IInAppStoreImplement
 		}
 		foreach (string productID in _paidProductIDs)
 		{
-			restored(new InAppStorePurchaseInfo(productID, "steam-restored"));
+			restored(new InAppStorePurchaseInfo(productID));
 		}
 	}
 
@@ -61,7 +61,7 @@ public class SteamInAppStoreImplementation : MonoBehaviour, IInAppStoreImplement
 	{
 		if (_isInitialized && _paidProductIDs.Contains(productID))
 		{
-			succeeded(new InAppStorePurchaseInfo(productID, "steam-" + Guid.NewGuid().ToString("N")));
+			succeeded(new InAppStorePurchaseInfo(productID));
 		}
 		else
 		{
