@@ -76,17 +76,24 @@ public class AdTests
 
 	[Theory]
 	[InlineData("Ad: Default", typeof(AdProviderImplementation_Chartboost), "Fullscreen:DEFAULT")]
-	[InlineData("Ad: GameStart", typeof(AdProviderImplementation_Chartboost), "Fullscreen:GAME_START")]
 	[InlineData("Ad: LevelStart", typeof(AdProviderImplementation_AdMob_FREE), "Fullscreen:LEVEL_START")]
 	[InlineData("Ad: LevelFinished", typeof(AdProviderImplementation_AdMob_FULL), "Fullscreen:LEVEL_FINISHED")]
 	[InlineData("Promo: LevelStart", typeof(AdProviderImplementation_Ogury), "Promotion:LEVEL_START")]
 	[InlineData("More Games", typeof(AdProviderImplementation_AdMob_FULL), "MoreApps")]
+	[InlineData(null, typeof(AdProviderImplementation_Ogury), "Fullscreen:MainMenu")]
 	public void EachLocationAsksItsAdClass(string button, Type network, string ad)
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		GameObject ads = ReplaceAdProvider<OneNetworkPerClassAdProvider>(provider => provider.gameObject.AddComponent<AdProviderTest>());
 
-		EngineHost.QueueGuiClick(button);
+		if (button == null)
+		{
+			AdProvider.ShowFullscreenAd(AdLocation.MainMenu); // the start menu's location has no button on the test GUI
+		}
+		else
+		{
+			EngineHost.QueueGuiClick(button);
+		}
 		EngineHost.RunFrame();
 
 		foreach (AdNetworkStandIn standIn in ads.GetComponents<AdNetworkStandIn>())

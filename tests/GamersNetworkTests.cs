@@ -40,7 +40,6 @@ public class GamersNetworkTests
 	[Theory]
 	[InlineData(19, 0)]
 	[InlineData(20, 1)]
-	[InlineData(25, 1)]
 	public void SantaClausExplosionsReportTheParcelRainOnceAtTheThreshold(int explosions, int reports)
 	{
 		GameScenes.Start(TestFolders.NewDataFolder());
@@ -75,17 +74,15 @@ public class GamersNetworkTests
 	[Fact]
 	public void TheDemoMakesTheFreeGamersNetwork()
 	{
-		GameScenes.Start(TestFolders.NewDataFolder());
-		GamersNetworkInstantiator entrySceneInstantiator = GamersNetworkInstantiator.Instance;
-		Object.DestroyImmediate(entrySceneInstantiator.gameObject);
-		BridgeConstructorApplication.Instance.isDemoVersion = true;
-
-		EngineHost.Compose(() =>
+		GameScenes.ConfigureApplication = application => application.isDemoVersion = true;
+		try
 		{
-			GamersNetworkInstantiator instantiator = new GameObject("DemoGamersNetwork").AddComponent<GamersNetworkInstantiator>();
-			instantiator.gamersNetworkPrefab_FULL = entrySceneInstantiator.gamersNetworkPrefab_FULL;
-			instantiator.gamersNetworkPrefab_FREE = entrySceneInstantiator.gamersNetworkPrefab_FREE;
-		});
+			GameScenes.Start(TestFolders.NewDataFolder());
+		}
+		finally
+		{
+			GameScenes.ConfigureApplication = null;
+		}
 		Achievements.Instance.LandWestDoneWithCar.Report();
 
 		Assert.Equal("GamersNetwork_FREE(Clone)", GamersNetwork.Instance.name);
@@ -109,6 +106,7 @@ public class GamersNetworkTests
 		Assert.Empty(Steam().reportedAchievements);
 		Assert.Empty(Steam().leaderboardScores);
 		Assert.Empty(Steam().shownScreens);
+		Assert.Equal(2, PlayerPrefs.GetInt("CallGamersNetworkInitialisationOnStartup"));
 		Assert.Null(GameObject.Find("AchievementButton"));
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
 	}

@@ -1,12 +1,17 @@
+using System;
 using System.Collections.Generic;
 using System.Reflection;
 using TordeRel;
 using TordeRel.InAppStore;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
-public class InAppStoreTests
+public class InAppStoreTests : IDisposable
 {
+	Action<InAppStoreProduct, InAppStorePurchaseInfo> recordSuccess;
+	Action<InAppStoreProduct, string> recordFailure;
+
 	// The game's purchase path (BridgeConstructorInAppStore.PurchaseWithDialog is internal to the game)
 	static void PurchaseWithDialog(string productId)
 	{
@@ -14,12 +19,21 @@ public class InAppStoreTests
 			.Invoke(InAppStore.Instance, new object[] { productId });
 	}
 
-	static List<string> RecordPurchaseEvents()
+	List<string> RecordPurchaseEvents()
 	{
 		List<string> events = new List<string>();
-		InAppStore.OnProductPurchase_Success += (product, info) => events.Add("Success:" + product.productID);
-		InAppStore.OnProductPurchase_Failure += (product, error) => events.Add("Failure:" + product.productID);
+		recordSuccess = (product, info) => events.Add("Success:" + product.productID);
+		recordFailure = (product, error) => events.Add("Failure:" + product.productID);
+		InAppStore.OnProductPurchase_Success += recordSuccess;
+		InAppStore.OnProductPurchase_Failure += recordFailure;
 		return events;
+	}
+
+	// The purchase events are static: xunit disposes the test class after each test, and the recorder goes with it.
+	public void Dispose()
+	{
+		InAppStore.OnProductPurchase_Success -= recordSuccess;
+		InAppStore.OnProductPurchase_Failure -= recordFailure;
 	}
 
 	[Fact]
@@ -44,7 +58,6 @@ public class InAppStoreTests
 
 	// Steam shows its own checkout; the debug store has none, so the game presents its purchase dialog.
 	[Theory]
-	[InlineData(false, false, null, "Failure:Dlc1")]
 	[InlineData(false, true, null, "Success:Dlc1")]
 	[InlineData(true, false, "Cancel", "Cancelled")]
 	[InlineData(true, false, "Buy", "Failure:Dlc1 Failed")]

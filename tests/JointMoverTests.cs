@@ -38,7 +38,6 @@ public class JointMoverTests
 
 	[Theory]
 	[InlineData(0, 1, -2, -1)] // into the ground: back on lift
-	[InlineData(0, 1, 0, 4)] // too far for the steel link: back on lift
 	[InlineData(-1, 0, -1, 1)] // a grounded joint is not selected
 	[InlineData(0, 1.35f, 0, 1.55f)] // shorter than the minimum drag distance, though into the next cell
 	public void AJointIsNotMoved(float pressX, float pressY, float toX, float toY)

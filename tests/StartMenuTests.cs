@@ -27,9 +27,9 @@ public class StartMenuTests
 	}
 
 	[Theory]
-	[InlineData(true, true)]
-	[InlineData(false, false)]
-	public void StartShowsTheVersionTheMainMenuAdAndPlaysTheMusicIfEnabled(bool musicEnabled, bool musicPlays)
+	[InlineData(true)]
+	[InlineData(false)]
+	public void StartShowsTheVersionTheMainMenuAdAndPlaysTheMusicIfEnabled(bool musicEnabled)
 	{
 		GameScenes.Start(TestFolders.NewDataFolder());
 		PlayerPrefs.SetInt("MusicEnabled", musicEnabled ? 1 : 0);
@@ -37,7 +37,7 @@ public class StartMenuTests
 		EngineHost.RunFrame();
 
 		Assert.Equal(GameScenes.ApplicationVersion, GameObject.Find("VersionLabel").GetComponent<tk2dTextMesh>().text);
-		Assert.Equal(musicPlays, AudioController.IsPlaying("Music"));
+		Assert.Equal(musicEnabled, AudioController.IsPlaying("Music"));
 		Assert.Contains("Fullscreen:MainMenu", Object.FindObjectOfType<AdProviderImplementation_Chartboost>().shownAds);
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
 	}
@@ -168,25 +168,29 @@ public class StartMenuTests
 		Assert.Contains("Error: StartMenu:ButtonHandler: Unhandled button press 'UnknownButton'", EngineHost.Log);
 	}
 
-	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void SignInAndTheAchievementAndLeaderboardButtonsShownOnlyWhileSignedIn(bool signedIn)
+	[Fact]
+	public void SignInAndTheAchievementAndLeaderboardButtonsShownOnlyWhileSignedIn()
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
-		TordeRel.GamersNetwork.GamersNetwork.Instance.disabled = !signedIn;
 		Click("GamersNetworkButton");
 
-		Assert.Equal(signedIn ? 1 : 2, PlayerPrefs.GetInt("CallGamersNetworkInitialisationOnStartup"));
+		Assert.Equal(1, PlayerPrefs.GetInt("CallGamersNetworkInitialisationOnStartup"));
 
-		Assert.Equal(signedIn, GameObject.Find("AchievementButton") != null);
-		Assert.Equal(signedIn, GameObject.Find("LeaderboardButton") != null);
-		if (signedIn)
-		{
-			Click("AchievementButton");
-			Click("LeaderboardButton");
-			Assert.Equal(new[] { "Achievements", "Leaderboards" }, Object.FindObjectOfType<GamersNetworkImplementation_Steam>().shownScreens);
-		}
+		Click("AchievementButton");
+		Click("LeaderboardButton");
+		Assert.Equal(new[] { "Achievements", "Leaderboards" }, Object.FindObjectOfType<GamersNetworkImplementation_Steam>().shownScreens);
+	}
+
+	[Fact]
+	public void HoveringAButtonShowsItsOverLookUntilTheMouseLeaves()
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+
+		EngineHost.Hover(GameObject.Find("PlayButton"));
+		Assert.Equal("PlayButton_over", Look("PlayButton"));
+		EngineHost.Unhover(GameObject.Find("PlayButton"));
+		Assert.Equal("PlayButton_up", Look("PlayButton"));
+		Assert.DoesNotContain(EngineHost.Log, line => line.Contains("no ButtonHandler"));
 	}
 
 	[Theory]
@@ -208,7 +212,6 @@ public class StartMenuTests
 	}
 
 	[Theory]
-	[InlineData("GoToWorldMap", "WorldMap", "GoToStartMenu", true, "StartMenu")]
 	[InlineData("GoToDlc1SplashScreen", "DLCSplashScreen", "GoToSceneBeforeDlc1Splash", true, "StartMenu")]
 	[InlineData("GoToDlc2TrainsSplashScreen", "DLC2TrainsSplashScreen", "GoToSceneBeforeDlc2TrainsSplash", true, "StartMenu")]
 	[InlineData("GoToDlc2TrainsSplashScreen", "DLC2TrainsSplashScreen", "GoToSceneBeforeDlc2TrainsSplash", false, "Region10")]

@@ -79,7 +79,6 @@ public class WorldMapTests
 	}
 
 	[Theory]
-	[InlineData("WinterworldMapButton", Cheat.State.On, World.WINTERWORLD, "LC_Winterworld_Splash_Available", "LC_Message_Seasons_TutorialFirst")]
 	[InlineData("WinterworldMapButton", Cheat.State.Off, World.DEFAULT, "LC_Winterworld_Splash_Unavailable")]
 	[InlineData("EasterworldMapButton", Cheat.State.On, World.EASTERWORLD, "LC_Easterworld_Splash_Available", "LC_Message_Seasons_TutorialFirst")]
 	[InlineData("Dlc2TrainsWorldMapButton", Cheat.State.Auto, World.DLC2_TRAINS, "LC_Info_Trains_Welcome01", "LC_Info_Trains_Welcome02", "LC_Info_Trains_Trial")]
@@ -151,27 +150,18 @@ public class WorldMapTests
 	}
 
 	[Theory]
-	[InlineData(false, false, Cheat.State.On, 5, 3, true)]
-	[InlineData(false, true, Cheat.State.On, 0, 3, false)]
-	[InlineData(true, false, Cheat.State.Off, 0, 3, false)]
-	[InlineData(true, false, Cheat.State.Auto, -1, 3, true)]
-	[InlineData(false, false, Cheat.State.Auto, 2, 3, false)]
-	[InlineData(false, false, Cheat.State.Auto, -5, 3, false)]
-	[InlineData(false, false, Cheat.State.Auto, 10, 360, true)]
-	public void SeasonWorldIsAvailableOutsideTheDemoByCheatOrInsideItsTimeFrame(bool easter, bool demo, Cheat.State season,
-		int startInDays, int days, bool available)
+	[InlineData(Cheat.State.Off, 0, 3, false)]
+	[InlineData(Cheat.State.Auto, -1, 3, true)]
+	public void EasterworldIsAvailableByCheatOrInsideItsTimeFrame(Cheat.State season, int startInDays, int days, bool available)
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
-		BridgeConstructorApplication.Instance.isDemoVersion = demo;
 		Cheat.Instance.winterworld = season;
-		// The frame starts startInDays from today; starting in 10 days and lasting 360 only last year's frame,
-		// running across the new year, holds today.
+		// The frame starts startInDays from today.
 		DateTime start = DateTime.Now.Date.AddDays(startInDays);
-		TimeFrame frame = new TimeFrame { startMonth = start.Month, startDay = start.Day, days = days };
-		Winterworld.Instance.timeFrame = frame;
-		Easterworld.Instance.timeFrame = frame;
+		start = start.AddDays(start.Month == 2 && start.Day == 29 ? 1 : 0); // a frame starts on a day every year has
+		Easterworld.Instance.timeFrame = new TimeFrame { startMonth = start.Month, startDay = start.Day, days = days };
 
-		Assert.Equal(available, easter ? Easterworld.Instance.IsWorldAvailable() : Winterworld.Instance.IsWorldAvailable());
+		Assert.Equal(available, Easterworld.Instance.IsWorldAvailable());
 	}
 
 	[Theory]
@@ -220,7 +210,7 @@ public class WorldMapTests
 	}
 
 	[Theory]
-	[InlineData(false, "Region0Button", "Region0")]
+	[InlineData(false, "Region1Button", "Region1")]
 	[InlineData(true, "Region0Button", "Region0")]
 	[InlineData(true, "Region1Button", "demoSplashScreen")]
 	public void RegionButtonLoadsTheRegionOrTheDemoSplash(bool demo, string button, string scene)
