@@ -12,8 +12,9 @@ public static partial class GameScenes
 	public const string EntrySceneName = "EntryScene";
 	public const string ApplicationVersion = "1.4.2 (build 7)";
 
-	// Set before Start to configure the application as another build's entry scene would (null: as composed here).
-	public static Action<BridgeConstructorApplication> ConfigureApplication;
+	// Set before Start to change the composed entry scene as another build's scene would, before anything wakes
+	// (null: as composed here).
+	public static Action<GameObject> ConfigureEntryScene;
 
 	public static string LocalizationTablePath
 	{
@@ -92,10 +93,6 @@ public static partial class GameScenes
 		application.shopURLFullVersion_PcMac = application.shopURL;
 		application.webURL = "http://www.example.invalid/bridge-constructor";
 		application.useSteam = true;
-		if (ConfigureApplication != null)
-		{
-			ConfigureApplication(application);
-		}
 
 		Add<Cheat>(root, "Cheat");
 		Localizer localizer = Add<Localizer>(root, "Localizer");
@@ -145,6 +142,10 @@ public static partial class GameScenes
 		winterworld.timeFrame.days = 45;
 		Add<Easterworld>(root, "Easterworld");
 		Add<AppearingBanner>(root, "AppearingBanner");
+		if (ConfigureEntryScene != null)
+		{
+			ConfigureEntryScene(root);
+		}
 	}
 
 	static GameObject CreateGamersNetworkPrefab(string name)

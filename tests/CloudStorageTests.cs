@@ -66,19 +66,21 @@ public class CloudStorageTests
 	static TestCloud StartWithCloud(string data, bool perFile)
 	{
 		TestCloud cloud = new TestCloud { perFile = perFile };
-		BindingFlags hostOnly = BindingFlags.NonPublic | BindingFlags.Static;
-		EngineHost.Reset(data);
-		EngineHost.RegisterScene(GameScenes.EntrySceneName, () =>
+		GameScenes.ConfigureEntryScene = root =>
 		{
-			typeof(GameScenes).GetMethod("ComposeEntryScene", hostOnly).Invoke(null, null);
 			GameObject storage = GameObject.Find("CloudStorage");
 			UnityEngine.Object.DestroyImmediate(storage.GetComponent<CloudStorageConfiguration>());
 			TestCloudConfiguration configuration = storage.AddComponent<TestCloudConfiguration>();
 			configuration.context = new CloudContext(configuration, cloud, 1);
-		});
-		typeof(GameScenes).GetMethod("RegisterScenes", hostOnly).Invoke(null, null);
-		SceneManager.LoadScene(GameScenes.EntrySceneName);
-		GameScenes.RunUntilScene("StartMenu", 600);
+		};
+		try
+		{
+			GameScenes.StartToStartMenu(data);
+		}
+		finally
+		{
+			GameScenes.ConfigureEntryScene = null;
+		}
 		return cloud;
 	}
 

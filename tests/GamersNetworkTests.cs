@@ -74,14 +74,14 @@ public class GamersNetworkTests
 	[Fact]
 	public void TheDemoMakesTheFreeGamersNetwork()
 	{
-		GameScenes.ConfigureApplication = application => application.isDemoVersion = true;
+		GameScenes.ConfigureEntryScene = root => root.GetComponent<BridgeConstructorApplication>().isDemoVersion = true;
 		try
 		{
 			GameScenes.Start(TestFolders.NewDataFolder());
 		}
 		finally
 		{
-			GameScenes.ConfigureApplication = null;
+			GameScenes.ConfigureEntryScene = null;
 		}
 		Achievements.Instance.LandWestDoneWithCar.Report();
 

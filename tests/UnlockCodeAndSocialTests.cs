@@ -10,14 +10,17 @@ public class UnlockCodeAndSocialTests
 {
 	static void StartToStartMenu(Action<BridgeConstructorApplication> configure)
 	{
-		GameScenes.ConfigureApplication = configure;
+		if (configure != null)
+		{
+			GameScenes.ConfigureEntryScene = root => configure(root.GetComponent<BridgeConstructorApplication>());
+		}
 		try
 		{
 			GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		}
 		finally
 		{
-			GameScenes.ConfigureApplication = null;
+			GameScenes.ConfigureEntryScene = null;
 		}
 	}
 
