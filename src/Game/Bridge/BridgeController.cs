@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 // The bridge of the loaded level: BridgeJoint and BridgeLink components on child GameObjects, the building rules,
@@ -117,19 +118,14 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 
 	public BridgeJoint GetJointAt(Vector2 position)
 	{
-		BridgeJoint joint = FindJoint(joints, position, jointPositionTolerance, null);
-		if (joint == null)
-		{
-			joint = FindJoint(buildingUIJoints, position, jointPositionTolerance, null);
-		}
-		return joint;
+		return FindJoint(joints.Concat(buildingUIJoints), position, jointPositionTolerance, null);
 	}
 
 	public bool GetNearestJointPosition(Vector2 planePosition, ref Vector2 jointPosition)
 	{
 		BridgeJoint nearest = null;
 		float nearestDistance = jointPickDistance;
-		foreach (BridgeJoint joint in AllJoints())
+		foreach (BridgeJoint joint in joints.Concat(buildingUIJoints))
 		{
 			float distance = Vector2.Distance(joint.GetOriginalPos(), planePosition);
 			if (distance <= nearestDistance)
@@ -197,14 +193,7 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 		float tolerance = GetPositionTolerance(isForBuildingUi);
 		foreach (BridgeLink link in links)
 		{
-			if (link == ignoredLink)
-			{
-				continue;
-			}
-			Vector2 p0 = link.GetJointPosition(0);
-			Vector2 p1 = link.GetJointPosition(1);
-			if ((ArePositionsWithin(p0, from, tolerance) && ArePositionsWithin(p1, to, tolerance))
-				|| (ArePositionsWithin(p0, to, tolerance) && ArePositionsWithin(p1, from, tolerance)))
+			if (link != ignoredLink && Connects(link, from, to, tolerance))
 			{
 				return false;
 			}
@@ -278,8 +267,8 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 			return null;
 		}
 
-		BridgeJoint joint0 = GetOrCreateJoint(from);
-		BridgeJoint joint1 = GetOrCreateJoint(to);
+		BridgeJoint joint0 = GetOrCreateJoint(from, false);
+		BridgeJoint joint1 = GetOrCreateJoint(to, false);
 		bool isTrack = (trackMode == BuildTrackMode.Tracks || trackMode == BuildTrackMode.JointMovement)
 			&& IsTrackLink(new BridgeLinkSaveData(linkType, from, to, trackMode));
 
@@ -333,13 +322,14 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 		}
 	}
 
-	BridgeJoint GetOrCreateJoint(Vector2 position)
+	// The bridge's joint at the position, or a new one: a preview joint for the building UI, else a bridge joint.
+	BridgeJoint GetOrCreateJoint(Vector2 position, bool isBuildingUIElement)
 	{
 		BridgeJoint joint = FindJoint(joints, position, jointPositionTolerance, null);
 		if (joint == null)
 		{
-			joint = CreateJoint(position, false, false);
-			joints.Add(joint);
+			joint = CreateJoint(position, false, isBuildingUIElement);
+			(isBuildingUIElement ? buildingUIJoints : joints).Add(joint);
 		}
 		return joint;
 	}
@@ -362,7 +352,7 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 		return link;
 	}
 
-	static BridgeJoint FindJoint(List<BridgeJoint> candidates, Vector2 position, float tolerance, BridgeJoint ignoredJoint)
+	static BridgeJoint FindJoint(IEnumerable<BridgeJoint> candidates, Vector2 position, float tolerance, BridgeJoint ignoredJoint)
 	{
 		foreach (BridgeJoint joint in candidates)
 		{
@@ -379,16 +369,13 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 		return Vector2.Distance(a, b) <= tolerance;
 	}
 
-	IEnumerable<BridgeJoint> AllJoints()
+	// The link runs between the two positions, either way round.
+	static bool Connects(BridgeLink link, Vector2 a, Vector2 b, float tolerance)
 	{
-		foreach (BridgeJoint joint in joints)
-		{
-			yield return joint;
-		}
-		foreach (BridgeJoint joint in buildingUIJoints)
-		{
-			yield return joint;
-		}
+		Vector2 p0 = link.GetJointPosition(0);
+		Vector2 p1 = link.GetJointPosition(1);
+		return (ArePositionsWithin(p0, a, tolerance) && ArePositionsWithin(p1, b, tolerance))
+			|| (ArePositionsWithin(p0, b, tolerance) && ArePositionsWithin(p1, a, tolerance));
 	}
 
 	#endregion
@@ -405,8 +392,8 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 		buildingFrom = from;
 		buildingTo = to;
 
-		BridgeJoint joint0 = GetOrCreateBuildingUIJoint(from);
-		BridgeJoint joint1 = GetOrCreateBuildingUIJoint(to);
+		BridgeJoint joint0 = GetOrCreateJoint(from, true);
+		BridgeJoint joint1 = GetOrCreateJoint(to, true);
 		buildingUILink = CreateLink(linkType, joint0, joint1, false);
 	}
 
@@ -449,17 +436,6 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 			Destroy(joint.gameObject);
 		}
 		buildingUIJoints.Clear();
-	}
-
-	BridgeJoint GetOrCreateBuildingUIJoint(Vector2 position)
-	{
-		BridgeJoint joint = FindJoint(joints, position, jointPositionTolerance, null);
-		if (joint == null)
-		{
-			joint = CreateJoint(position, false, true);
-			buildingUIJoints.Add(joint);
-		}
-		return joint;
 	}
 
 	#endregion
@@ -544,11 +520,7 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 	{
 		foreach (BridgeLink link in links)
 		{
-			Vector2 p0 = link.GetJointPosition(0);
-			Vector2 p1 = link.GetJointPosition(1);
-			bool samePlace = (AreJointPositionsTheSame(p0, from) && AreJointPositionsTheSame(p1, to))
-				|| (AreJointPositionsTheSame(p0, to) && AreJointPositionsTheSame(p1, from));
-			if (samePlace && link.IsTrack == isTrack)
+			if (link.IsTrack == isTrack && Connects(link, from, to, jointPositionTolerance))
 			{
 				return link;
 			}

@@ -45,15 +45,8 @@ namespace BridgeConstructor
 				return null;
 			}
 
-			string pendingProductId = ((InAppStoreManager.Product)(pending - 1)).ToString();
-			foreach (InAppStoreProduct product in InAppStore.GetProducts())
-			{
-				if (product.productID == pendingProductId && !product.purchased)
-				{
-					return product;
-				}
-			}
-			return null;
+			InAppStoreProduct product = InAppStore.FindProduct(((InAppStoreManager.Product)(pending - 1)).ToString());
+			return product != null && !product.purchased ? product : null;
 		}
 
 		void Awake()

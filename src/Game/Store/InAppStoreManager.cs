@@ -28,14 +28,7 @@ public static class InAppStoreManager
 	// The store reports the product purchased
 	internal static bool IsPurchasedInStore(Product product)
 	{
-		string productID = product.ToString();
-		foreach (InAppStoreProduct storeProduct in InAppStore.GetProducts())
-		{
-			if (storeProduct.productID == productID)
-			{
-				return storeProduct.purchased;
-			}
-		}
-		return false;
+		InAppStoreProduct storeProduct = InAppStore.FindProduct(product.ToString());
+		return storeProduct != null && storeProduct.purchased;
 	}
 }

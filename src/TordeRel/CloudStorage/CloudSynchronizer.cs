@@ -62,7 +62,7 @@ namespace TordeRel.CloudStorage
 				case Mode.Locally:
 					foreach (string path in cloudFiles)
 					{
-						steps.Add(() => DownloadIfDifferent(path));
+						steps.Add(() => Download(path, true));
 					}
 					foreach (string path in localFiles.Except(cloudFiles))
 					{
@@ -82,7 +82,7 @@ namespace TordeRel.CloudStorage
 				case Mode.ResetLocalWithCloud:
 					foreach (string path in cloudFiles)
 					{
-						steps.Add(() => Download(path));
+						steps.Add(() => Download(path, false));
 					}
 					foreach (string path in localFiles.Except(cloudFiles))
 					{
@@ -134,31 +134,19 @@ namespace TordeRel.CloudStorage
 			}
 		}
 
-		void Download(string path)
+		// Writes the cloud's copy of the file locally; onlyIfDifferent leaves a local file with the same bytes alone.
+		void Download(string path, bool onlyIfDifferent)
 		{
 			byte[] bytes = null;
-			if (context.Try("read " + path + " from the cloud", () => bytes = context.cloud.ReadAllBytes(path)))
+			if (!context.Try("read " + path + " from the cloud", () => bytes = context.cloud.ReadAllBytes(path)))
 			{
-				WriteLocally(path, bytes);
+				return;
 			}
-		}
-
-		void DownloadIfDifferent(string path)
-		{
-			byte[] bytes = null;
-			if (context.Try("read " + path + " from the cloud", () => bytes = context.cloud.ReadAllBytes(path)))
-			{
-				string localPath = DualStorage.ToLocalPath(path);
-				if (!File.Exists(localPath) || !File.ReadAllBytes(localPath).SequenceEqual(bytes))
-				{
-					WriteLocally(path, bytes);
-				}
-			}
-		}
-
-		void WriteLocally(string path, byte[] bytes)
-		{
 			string localPath = DualStorage.ToLocalPath(path);
+			if (onlyIfDifferent && File.Exists(localPath) && File.ReadAllBytes(localPath).SequenceEqual(bytes))
+			{
+				return;
+			}
 			Directory.CreateDirectory(System.IO.Path.GetDirectoryName(localPath));
 			File.WriteAllBytes(localPath, bytes);
 			WriteTimes.Record(path, DateTime.UtcNow);

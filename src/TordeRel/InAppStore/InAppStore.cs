@@ -83,6 +83,12 @@ namespace TordeRel.InAppStore
 			return (InAppStoreProduct[])Instance.products.Clone();
 		}
 
+		// The catalogue's product with this id, or null (also when there is no store)
+		internal static InAppStoreProduct FindProduct(string productID)
+		{
+			return DoesInstanceExist() ? Instance._FindProduct(productID) : null;
+		}
+
 		public static void Purchase(string productID)
 		{
 			_HandOnPurchase(productID, null);

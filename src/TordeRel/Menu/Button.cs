@@ -95,13 +95,7 @@ public abstract class Button : MonoBehaviour
 			return;
 		}
 		isPressed = false;
-		SetVisualFeedback(CurrentFeedback);
-
-		ButtonHandler handler = FindHandler();
-		if (handler != null)
-		{
-			handler.OnButtonPressed(this);
-		}
+		ShowAndHandOn(handler => handler.OnButtonPressed(this));
 	}
 
 	private void OnMouseEnter()
@@ -111,13 +105,7 @@ public abstract class Button : MonoBehaviour
 		{
 			return;
 		}
-		SetVisualFeedback(CurrentFeedback);
-
-		ButtonHandler handler = FindHandler();
-		if (handler != null)
-		{
-			handler.OnButtonEntered(this);
-		}
+		ShowAndHandOn(handler => handler.OnButtonEntered(this));
 	}
 
 	private void OnMouseExit()
@@ -128,22 +116,20 @@ public abstract class Button : MonoBehaviour
 		{
 			return;
 		}
-		SetVisualFeedback(CurrentFeedback);
-
-		ButtonHandler handler = FindHandler();
-		if (handler != null)
-		{
-			handler.OnButtonExited(this);
-		}
+		ShowAndHandOn(handler => handler.OnButtonExited(this));
 	}
 
-	private ButtonHandler FindHandler()
+	/// <summary>Shows the present state and hands the event to the ButtonHandler in charge.</summary>
+	private void ShowAndHandOn(System.Action<ButtonHandler> handOn)
 	{
+		SetVisualFeedback(CurrentFeedback);
+
 		ButtonHandler handler = GetComponentInParent<ButtonHandler>();
 		if (handler == null)
 		{
 			Debug.LogWarning(name + ": Button: no ButtonHandler on the button or its ancestors");
+			return;
 		}
-		return handler;
+		handOn(handler);
 	}
 }
