@@ -2,9 +2,7 @@
 // Winterworld sprites and buttons, the vehicle progress signs, the scenery and the cheat GUI's joints pinner.
 // Composed into the active level scene (EngineHost.Compose), beside what the level scene itself holds.
 using System.Collections.Generic;
-using OldFingerGestures;
 using TordeRel;
-using TordeRel.CheatGui;
 using UnityEngine;
 
 public static partial class GameScenes
@@ -23,10 +21,9 @@ public static partial class GameScenes
 		parcels.transform.parent = sled.transform;
 		ExplodeSantaClaus explodeSantaClaus = parcels.AddComponent<ExplodeSantaClaus>();
 		explodeSantaClaus.prefab = EngineHost.CreatePrefab("ParcelRain");
-		explodeSantaClaus.prefab.AddComponent<ParticleSystem>();
 		parcels.AddComponent<CountSantaClausExplosions>();
 
-		BridgeController bridgeController = FindOrAddBridgeController();
+		BridgeController bridgeController = BridgeController.Instance;
 		VehicleSpecs specs = new VehicleSpecs();
 		specs.Prefab = prefab;
 		specs.startingSound = "SantaClausStarting";
@@ -38,17 +35,6 @@ public static partial class GameScenes
 		bridgeController.vehicles = vehicles.ToArray();
 
 		return (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
-	}
-
-	// The level's bridge controller, or one for these parts when the level scene holds none.
-	static BridgeController FindOrAddBridgeController()
-	{
-		BridgeController bridgeController = Object.FindObjectOfType<BridgeController>();
-		if (bridgeController == null)
-		{
-			bridgeController = new GameObject("BridgeController").AddComponent<BridgeController>();
-		}
-		return bridgeController;
 	}
 
 	// The juggernaut's sprite and its simulate buttons (normal and deactivated) with the Winterworld's sprite
@@ -130,12 +116,6 @@ public static partial class GameScenes
 	// The cheat GUI (shown and hidden by a long press, where cheats are allowed) with the joints pinner's toggle.
 	public static void ComposeCheatGuiWithJointsPinner()
 	{
-		FindOrAddBridgeController();
-		GameObject cheatGuiObject = new GameObject("CheatGui");
-		cheatGuiObject.AddComponent<LongPressGestureRecognizer>().UseSendMessage = true;
-		CheatGui cheatGui = cheatGuiObject.AddComponent<CheatGui>();
-		cheatGui.enabled = false;
-		cheatGuiObject.AddComponent<BridgeConstructorOnLongPressOrGestureToggler>().cheatGui = cheatGui;
-		cheatGuiObject.AddComponent<JointsPinner>();
+		ComposeCheatGuiToggler(null).AddComponent<JointsPinner>();
 	}
 }

@@ -33,17 +33,20 @@ public static partial class GameScenes
 		AddVolumeSlider(handler.optionsWindow, "FxVolumeSlider", SetAudioSettings.AudioSettingType.FX);
 		handler.addOnsWindow = CreateWindowPrefab("AddOnsWindow", sprites, "ReturnButton", "DLC01_Werbebutton", "DLC02Trains_Werbebutton");
 
-		ComposeCheatGuiToggler(menu);
+		ComposeCheatGuiToggler(menu.transform);
 		ComposeStartMenuExtras(menu, sprites);
 	}
 
 	// The cheat GUI, off until a long press (FingerGestures' recognizer sends OnLongPress to its object) toggles it.
-	static void ComposeCheatGuiToggler(GameObject menu)
+	static GameObject ComposeCheatGuiToggler(Transform parent)
 	{
-		TordeRel.CheatGui.CheatGui cheatGui = Add<TordeRel.CheatGui.CheatGui>(menu, "CheatGui");
+		GameObject cheatGuiObject = new GameObject("CheatGui");
+		cheatGuiObject.transform.parent = parent;
+		TordeRel.CheatGui.CheatGui cheatGui = cheatGuiObject.AddComponent<TordeRel.CheatGui.CheatGui>();
 		cheatGui.enabled = false;
-		cheatGui.gameObject.AddComponent<BridgeConstructorOnLongPressOrGestureToggler>().cheatGui = cheatGui;
-		cheatGui.gameObject.AddComponent<OldFingerGestures.LongPressGestureRecognizer>().UseSendMessage = true;
+		cheatGuiObject.AddComponent<BridgeConstructorOnLongPressOrGestureToggler>().cheatGui = cheatGui;
+		cheatGuiObject.AddComponent<OldFingerGestures.LongPressGestureRecognizer>().UseSendMessage = true;
+		return cheatGuiObject;
 	}
 
 	// The social and unlock-code buttons of the start menu, written beside this file.

@@ -12,29 +12,27 @@ public static partial class GameScenes
 	public const string EntrySceneName = "EntryScene";
 	public const string ApplicationVersion = "1.4.2 (build 7)";
 
-	// Set before Start to change the composed entry scene as another build's scene would, before anything wakes
-	// (null: as composed here).
-	public static Action<GameObject> ConfigureEntryScene;
-
 	public static string LocalizationTablePath
 	{
 		get { return Path.Combine(AppContext.BaseDirectory, "Resources", "Localization.txt"); }
 	}
 
 	// Resets the engine, registers the scenes and loads the entry scene; the frames that follow start the game.
-	public static void Start(string dataPath)
+	// configureEntryScene (null: none) changes the composed entry scene as another build's scene would, before
+	// anything wakes.
+	public static void Start(string dataPath, Action<GameObject> configureEntryScene = null)
 	{
 		EngineHost.Reset(dataPath);
-		EngineHost.RegisterScene(EntrySceneName, ComposeEntryScene);
+		EngineHost.RegisterScene(EntrySceneName, () => ComposeEntryScene(configureEntryScene));
 		RegisterScenes();
 		SceneManager.LoadScene(EntrySceneName);
 		EngineHost.RunFrame();
 	}
 
 	// Starts the game and runs frames until the start menu is the active scene.
-	public static void StartToStartMenu(string dataPath)
+	public static void StartToStartMenu(string dataPath, Action<GameObject> configureEntryScene = null)
 	{
-		Start(dataPath);
+		Start(dataPath, configureEntryScene);
 		RunUntilScene("StartMenu", 600);
 	}
 
@@ -78,7 +76,7 @@ public static partial class GameScenes
 		return gameObject.AddComponent<T>();
 	}
 
-	static void ComposeEntryScene()
+	static void ComposeEntryScene(Action<GameObject> configure)
 	{
 		GameObject root = new GameObject("EntryScene");
 		root.AddComponent<EntryScene>();
@@ -88,8 +86,6 @@ public static partial class GameScenes
 		application.applicationVersion = ApplicationVersion;
 		application.firstScene = "StartMenu";
 		application.shopURL = "https://store.example.invalid/bridge-constructor";
-		application.shopURLFullVersion = application.shopURL;
-		application.shopURL_PcMac = application.shopURL;
 		application.shopURLFullVersion_PcMac = application.shopURL;
 		application.webURL = "http://www.example.invalid/bridge-constructor";
 		application.useSteam = true;
@@ -142,9 +138,9 @@ public static partial class GameScenes
 		winterworld.timeFrame.days = 45;
 		Add<Easterworld>(root, "Easterworld");
 		Add<AppearingBanner>(root, "AppearingBanner");
-		if (ConfigureEntryScene != null)
+		if (configure != null)
 		{
-			ConfigureEntryScene(root);
+			configure(root);
 		}
 	}
 

@@ -4,21 +4,10 @@ using System.Linq;
 using ProtoBuf;
 using TordeRel.CloudStorage;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class BridgeTests
 {
-	// From the start to the level's scene as the game goes there: LoadLevel, the loading screen, the level.
-	public static BridgeController StartLevel(int region, int level)
-	{
-		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
-		LevelLoader.Instance.LoadLevel(region, level);
-		GameScenes.RunUntilScene(RegionLoader.GetRegionIdentifier(region) + LevelLoader.GetLevelIdentifier(level), 10);
-		EngineHost.RunFrame();
-		return BridgeController.Instance;
-	}
-
 	// Built as the player builds: two road links between the anchors sharing the joint (0, 0), a steel post to (0, 1).
 	public static string[] BuildSmallBridge(BridgeController bridge)
 	{
@@ -45,7 +34,7 @@ public class BridgeTests
 	[Fact]
 	public void ABridgeSavedToASlotAndAutosavedIsScannedAndLoadedBack()
 	{
-		BridgeController bridge = StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		string[] built = BuildSmallBridge(bridge);
 		Assert.Equal(3, bridge.GetJointAt(Vector2.zero).GetLinks().Count);
 		SavegameController savegames = SavegameController.Instance;
@@ -71,10 +60,9 @@ public class BridgeTests
 	public void LoadingWithTheSceneRestoresTheBridgeOnceTheLevelIsLoaded(string savegame)
 	{
 		int level = savegame == "default" ? 0 : 1;
-		BridgeController bridge = StartLevel(0, level);
+		BridgeController bridge = TestGame.StartLevel(0, level);
 		string[] built = BuildSmallBridge(bridge);
-		var loaded = new List<string>();
-		ScreenController.Instance.SceneLoadedEvent += (sender, arguments) => loaded.Add(SceneManager.GetActiveScene().name);
+		List<string> loaded = TestGame.RecordLoadedScenes();
 
 		if (savegame == "autosave")
 		{
@@ -109,7 +97,7 @@ public class BridgeTests
 	[InlineData(BridgeLinkType.Road, 0, 1, 1, 1, 4000)] // over the budget
 	public void AnInvalidLinkIsRefused(BridgeLinkType type, float fromX, float fromY, float toX, float toY, int budget)
 	{
-		BridgeController bridge = StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		BuildSmallBridge(bridge);
 		LevelController.Instance.budget = budget;
 
@@ -122,7 +110,7 @@ public class BridgeTests
 	[Fact]
 	public void UndoPutsARemovedLinkBackThenTakesTheLastBuiltLinkAway()
 	{
-		BridgeController bridge = StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		string[] built = BuildSmallBridge(bridge);
 
 		bridge.RemoveLink(bridge.GetJointAt(new Vector2(-1, 0)).GetLinks()[0], true);
@@ -141,7 +129,7 @@ public class BridgeTests
 	[InlineData(5, new[] { "Road (-1.0, 0.0)(0.0, 0.0)", "Road (0.0, 1.0)(1.0, 1.0)" })] // island: already right
 	public void ABridgeSavedByAnOldVersionIsPromotedAndRewritten(int region, string[] expected)
 	{
-		BridgeController bridge = StartLevel(region, 0);
+		BridgeController bridge = TestGame.StartLevel(region, 0);
 		string path = SavegameController.Instance.GetSavegamePath(region, 0, 1);
 		var header = new BridgeSaveDataHeader { SaveDataVersion = BridgeSaveDataHeader.Version.N1_FirstRelease };
 		header.SetValid();
@@ -169,7 +157,7 @@ public class BridgeTests
 	[Fact]
 	public void DeleteAllSavegamesEmptiesTheSlotsAndTheAutosave()
 	{
-		BridgeController bridge = StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		BuildSmallBridge(bridge);
 		SavegameController.Instance.CreateSavegame(0, 0, 2);
 		SavegameController.Instance.CreateAutosave(0, 1);

@@ -66,21 +66,13 @@ public class CloudStorageTests
 	static TestCloud StartWithCloud(string data, bool perFile)
 	{
 		TestCloud cloud = new TestCloud { perFile = perFile };
-		GameScenes.ConfigureEntryScene = root =>
+		GameScenes.StartToStartMenu(data, root =>
 		{
 			GameObject storage = GameObject.Find("CloudStorage");
 			UnityEngine.Object.DestroyImmediate(storage.GetComponent<CloudStorageConfiguration>());
 			TestCloudConfiguration configuration = storage.AddComponent<TestCloudConfiguration>();
 			configuration.context = new CloudContext(configuration, cloud, 1);
-		};
-		try
-		{
-			GameScenes.StartToStartMenu(data);
-		}
-		finally
-		{
-			GameScenes.ConfigureEntryScene = null;
-		}
+		});
 		return cloud;
 	}
 

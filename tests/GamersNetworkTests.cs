@@ -74,15 +74,7 @@ public class GamersNetworkTests
 	[Fact]
 	public void TheDemoMakesTheFreeGamersNetwork()
 	{
-		GameScenes.ConfigureEntryScene = root => root.GetComponent<BridgeConstructorApplication>().isDemoVersion = true;
-		try
-		{
-			GameScenes.Start(TestFolders.NewDataFolder());
-		}
-		finally
-		{
-			GameScenes.ConfigureEntryScene = null;
-		}
+		GameScenes.Start(TestFolders.NewDataFolder(), root => root.GetComponent<BridgeConstructorApplication>().isDemoVersion = true);
 		Achievements.Instance.LandWestDoneWithCar.Report();
 
 		Assert.Equal("GamersNetwork_FREE(Clone)", GamersNetwork.Instance.name);

@@ -22,7 +22,7 @@ public class JointMoverTests
 	[Fact]
 	public void AFreeJointDraggedTwoCellsMovesWithItsLinksAndOneUndoPutsItBack()
 	{
-		BridgeController bridge = BridgeTests.StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		string[] built = BridgeTests.BuildSmallBridge(bridge);
 
 		LongPressAndDrag(new Vector2(0, 1), new Vector2(0, 3));
@@ -42,7 +42,7 @@ public class JointMoverTests
 	[InlineData(0, 1.35f, 0, 1.55f)] // shorter than the minimum drag distance, though into the next cell
 	public void AJointIsNotMoved(float pressX, float pressY, float toX, float toY)
 	{
-		BridgeController bridge = BridgeTests.StartLevel(0, 0);
+		BridgeController bridge = TestGame.StartLevel(0, 0);
 		string[] built = BridgeTests.BuildSmallBridge(bridge);
 
 		LongPressAndDrag(new Vector2(pressX, pressY), new Vector2(toX, toY));

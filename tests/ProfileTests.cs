@@ -56,7 +56,7 @@ public class ProfileTests
 		Assert.Equal("bridge", File.ReadAllText(data + "/Region0/Level2/Savegame0.bridge"));
 		Assert.False(Directory.Exists(data + "/Region0_old"));
 		Assert.Equal(50, profile.ingameCredits); // a new player's 10, times 5 at the DLC1 credit split
-		Assert.Equal(Version.AddedDlc2Trains, ReadProfile(data).saveGameVersion);
+		Assert.Equal(Version.AddedDlc2Trains, TestGame.ReadProfile(data).saveGameVersion);
 	}
 
 	[Theory]
@@ -76,7 +76,7 @@ public class ProfileTests
 
 		Assert.Equal(expectedCredits, profile.ingameCredits);
 		Assert.Equal(40, profile.GetGlobalScore());
-		PersistentProfile saved = ReadProfile(data);
+		PersistentProfile saved = TestGame.ReadProfile(data);
 		Assert.Equal(Version.AddedDlc2Trains, saved.saveGameVersion);
 		Assert.Equal(104, saved.levelProfiles.Length);
 	}
@@ -323,14 +323,6 @@ public class ProfileTests
 		using (FileStream stream = File.Create(Path.Combine(data, PlayerProfile.persistentProfileFilename)))
 		{
 			new BridgeConstructorSerializer().SerializeWithLengthPrefix(stream, profile, typeof(PersistentProfile), PrefixStyle.Fixed32, 0);
-		}
-	}
-
-	static PersistentProfile ReadProfile(string data)
-	{
-		using (FileStream stream = File.OpenRead(Path.Combine(data, PlayerProfile.persistentProfileFilename)))
-		{
-			return (PersistentProfile)new BridgeConstructorSerializer().DeserializeWithLengthPrefix(stream, null, typeof(PersistentProfile), PrefixStyle.Fixed32, 0);
 		}
 	}
 }

@@ -6,18 +6,10 @@ using Xunit;
 
 public class SeasonTests
 {
-	// Starts the game and loads the level as the world map does.
-	static void StartInLevel(int region)
-	{
-		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
-		LevelLoader.Instance.LoadLevel(region, 0);
-		GameScenes.RunUntilScene(RegionLoader.regionPrefix + region + "Level0", 60);
-	}
-
 	[Fact]
 	public void SantaClausExplosionRainsParcelsPropelsVehiclesAndCountsUpToTheAchievement()
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		Achievements.Instance.winterworld_ParcelRain_SantaClausExplosionCount = 2;
 		GameObject santaClaus = null;
 		Rigidbody near = null, far = null;
@@ -62,9 +54,7 @@ public class SeasonTests
 	public void WinterworldIsAvailableByCheatAndTimeFrameButNeverInTheDemo(Cheat.State cheat, int startInDays, int days, bool demo, bool available)
 	{
 		GameScenes.Start(TestFolders.NewDataFolder());
-		DateTime start = DateTime.Now.AddDays(startInDays);
-		start = start.AddDays(start.Month == 2 && start.Day == 29 ? 1 : 0); // a frame starts on a day every year has
-		Winterworld.Instance.timeFrame = new TimeFrame { startMonth = start.Month, startDay = start.Day, days = days };
+		Winterworld.Instance.timeFrame = TestGame.TimeFrameFrom(startInDays, days);
 		Cheat.Instance.winterworld = cheat;
 		BridgeConstructorApplication.Instance.isDemoVersion = demo;
 
@@ -76,23 +66,18 @@ public class SeasonTests
 	[InlineData(0, "juggernaut", "buttons_small_juggernaut_normal", "buttons_small_juggernaut_deactivated")]
 	public void JuggernautLooksLikeSantaClausOnlyInTheWinterworld(int region, string sprite, string button, string deactivatedButton)
 	{
-		StartInLevel(region);
+		TestGame.StartLevel(region, 0);
 		EngineHost.Compose(GameScenes.ComposeSantaClausSprites);
 
-		Assert.Equal(sprite, SpriteName("JuggernautSprite"));
-		Assert.Equal(button, SpriteName("SimulateJuggernautButton"));
-		Assert.Equal(deactivatedButton, SpriteName("SimulateJuggernautButtonDeactivated"));
-	}
-
-	static string SpriteName(string objectName)
-	{
-		return GameObject.Find(objectName).GetComponent<tk2dSprite>().CurrentSprite.name;
+		Assert.Equal(sprite, TestGame.SpriteName("JuggernautSprite"));
+		Assert.Equal(button, TestGame.SpriteName("SimulateJuggernautButton"));
+		Assert.Equal(deactivatedButton, TestGame.SpriteName("SimulateJuggernautButtonDeactivated"));
 	}
 
 	[Fact]
 	public void ProgressSignsShowTheVehiclesThatPassedTheLevel()
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		PlayerProfile.Instance.NotifyLevelAccomplished(8, 0, VehicleId.Car, 100, false);
 		VehicleProgressVisibility car = null, truck = null;
 		EngineHost.Compose(() =>
@@ -110,7 +95,7 @@ public class SeasonTests
 	[Fact]
 	public void ScreenshotGivesPngAndJpegOfItsSizeAndRestoresTheCamera()
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		EngineHost.Compose(GameScenes.ComposeLevelScenery);
 		Camera camera = GameObject.Find("SceneryCamera").GetComponent<Camera>();
 		camera.rect = new Rect(0, 0, 0.5f, 0.5f);
@@ -142,7 +127,7 @@ public class SeasonTests
 	[InlineData(true, 88.5f)] // the system time counts from Start, in the first frame
 	public void WindmillTurnsByAngularSpeedTimesTime(bool useSystemTime, float angle)
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		EngineHost.Compose(GameScenes.ComposeLevelScenery);
 		RotatingObject windmill = GameObject.Find("SceneryWindmill").GetComponent<RotatingObject>();
 		windmill.useSystemTime = useSystemTime;
@@ -156,7 +141,7 @@ public class SeasonTests
 	[InlineData(1024, 768, 1.0f)]
 	public void BackgroundWidensOnScreensWiderThan16By9(int width, int height, float scaleX)
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		EngineHost.SetScreen(width, height, 96);
 		EngineHost.Compose(GameScenes.ComposeLevelScenery);
 		EngineHost.RunFrame();
@@ -172,7 +157,7 @@ public class SeasonTests
 	[InlineData(5, 1024, 5, WaterQuality.High)]
 	public void QualityLevelAndWaterFollowTheGraphicsQuality(int level, int screenWidth, int newLevel, WaterQuality waterQuality)
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		QualitySettings.SetQualityLevel(level);
 		EngineHost.SetScreen(screenWidth, 768, 96);
 		EngineHost.Compose(GameScenes.ComposeLevelScenery);
@@ -192,7 +177,7 @@ public class SeasonTests
 	[InlineData(true, true, false)]
 	public void PinJointsToggleShowsOnTheCheatGuiWhileBuilding(bool allowGui, bool simulating, bool pinned)
 	{
-		StartInLevel(8);
+		TestGame.StartLevel(8, 0);
 		BridgeJoint.pinAllJoints = false;
 		Cheat.Instance.allowGui = allowGui;
 		EngineHost.Compose(GameScenes.ComposeCheatGuiWithJointsPinner);

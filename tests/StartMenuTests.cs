@@ -8,22 +8,10 @@ using Xunit;
 
 public class StartMenuTests
 {
-	static List<string> RecordLoadedScenes()
-	{
-		List<string> loaded = new List<string>();
-		ScreenController.Instance.SceneLoadedEvent += (sender, arguments) => loaded.Add(SceneManager.GetActiveScene().name);
-		return loaded;
-	}
-
 	static void Click(string name)
 	{
 		EngineHost.Click(GameObject.Find(name));
 		EngineHost.RunFrame();
-	}
-
-	static string Look(string button)
-	{
-		return GameObject.Find(button).GetComponent<tk2dSprite>().CurrentSprite.name;
 	}
 
 	[Theory]
@@ -55,7 +43,7 @@ public class StartMenuTests
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		BridgeConstructorApplication.Instance.isDemoVersion = demo;
-		List<string> loaded = RecordLoadedScenes();
+		List<string> loaded = TestGame.RecordLoadedScenes();
 		int loadingScreens = 0;
 		ScreenController.Instance.SecondSceneLoadedEvent += (sender, arguments) => loadingScreens++;
 
@@ -97,18 +85,18 @@ public class StartMenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("MusicEnabled"));
 		Assert.False(AudioController.IsMusicEnabled());
 		Assert.False(AudioController.IsPlaying("Music"));
-		Assert.Equal("MusicButton_up_toggled", Look("MusicButton"));
+		Assert.Equal("MusicButton_up_toggled", TestGame.SpriteName("MusicButton"));
 		Click("MusicButton");
 		Assert.True(AudioController.IsPlaying("Music"));
-		Assert.Equal("MusicButton_up", Look("MusicButton"));
+		Assert.Equal("MusicButton_up", TestGame.SpriteName("MusicButton"));
 
 		Click("SFXButton");
 		Assert.Equal(0, PlayerPrefs.GetInt("SFXEnabled"));
 		Assert.Equal(0f, AudioController.GetCategoryVolume("GUI"));
-		Assert.Equal("SFXButton_up_toggled", Look("SFXButton"));
+		Assert.Equal("SFXButton_up_toggled", TestGame.SpriteName("SFXButton"));
 		Click("SFXButton");
 		Assert.Equal(1f, AudioController.GetCategoryVolume("GUI"));
-		Assert.Equal("SFXButton_up", Look("SFXButton"));
+		Assert.Equal("SFXButton_up", TestGame.SpriteName("SFXButton"));
 
 		Assert.Equal(1f, GameObject.Find("MusicVolumeSlider").GetComponent<UnityEngine.UI.Slider>().value);
 		GameObject.Find("MusicVolumeSlider").GetComponent<SetAudioSettings>().setAudioSettings(0.25f);
@@ -164,7 +152,7 @@ public class StartMenuTests
 		EngineHost.RunFrames(2);
 
 		Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
-		Assert.Equal("PlayButton_disabled", Look("PlayButton"));
+		Assert.Equal("PlayButton_disabled", TestGame.SpriteName("PlayButton"));
 		Assert.Contains("Error: StartMenu:ButtonHandler: Unhandled button press 'UnknownButton'", EngineHost.Log);
 	}
 
@@ -187,9 +175,9 @@ public class StartMenuTests
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 
 		EngineHost.Hover(GameObject.Find("PlayButton"));
-		Assert.Equal("PlayButton_over", Look("PlayButton"));
+		Assert.Equal("PlayButton_over", TestGame.SpriteName("PlayButton"));
 		EngineHost.Unhover(GameObject.Find("PlayButton"));
-		Assert.Equal("PlayButton_up", Look("PlayButton"));
+		Assert.Equal("PlayButton_up", TestGame.SpriteName("PlayButton"));
 		Assert.DoesNotContain(EngineHost.Log, line => line.Contains("no ButtonHandler"));
 	}
 
@@ -219,7 +207,7 @@ public class StartMenuTests
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		ScreenController screens = ScreenController.Instance;
-		List<string> loaded = RecordLoadedScenes();
+		List<string> loaded = TestGame.RecordLoadedScenes();
 		Call(screens, goTo, goTo.Contains("Dlc2") ? new object[] { loadScene } : null);
 		EngineHost.RunFrames(3);
 

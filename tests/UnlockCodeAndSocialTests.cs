@@ -10,18 +10,8 @@ public class UnlockCodeAndSocialTests
 {
 	static void StartToStartMenu(Action<BridgeConstructorApplication> configure)
 	{
-		if (configure != null)
-		{
-			GameScenes.ConfigureEntryScene = root => configure(root.GetComponent<BridgeConstructorApplication>());
-		}
-		try
-		{
-			GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
-		}
-		finally
-		{
-			GameScenes.ConfigureEntryScene = null;
-		}
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder(),
+			configure == null ? null : root => configure(root.GetComponent<BridgeConstructorApplication>()));
 	}
 
 	static bool IsShown(string name)

@@ -156,10 +156,7 @@ public class WorldMapTests
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		Cheat.Instance.winterworld = season;
-		// The frame starts startInDays from today.
-		DateTime start = DateTime.Now.Date.AddDays(startInDays);
-		start = start.AddDays(start.Month == 2 && start.Day == 29 ? 1 : 0); // a frame starts on a day every year has
-		Easterworld.Instance.timeFrame = new TimeFrame { startMonth = start.Month, startDay = start.Day, days = days };
+		Easterworld.Instance.timeFrame = TestGame.TimeFrameFrom(startInDays, days);
 
 		Assert.Equal(available, Easterworld.Instance.IsWorldAvailable());
 	}
