@@ -20,8 +20,7 @@ public class BridgeTests
 
 	static BridgeLink Build(BridgeController bridge, BridgeLinkType type, float fromX, float fromY, float toX, float toY)
 	{
-		bridge.ShowBuildingUI(type, new Vector2(fromX, fromY), new Vector2(toX, toY));
-		return bridge.FinishBuild();
+		return bridge.AddLink(type, new Vector2(fromX, fromY), new Vector2(toX, toY), BuildTrackMode.Normal, true, true, true);
 	}
 
 	public static string[] Links(BridgeController bridge)
@@ -89,17 +88,15 @@ public class BridgeTests
 	}
 
 	[Theory]
-	[InlineData(BridgeLinkType.Road, -1, 0, -1, 3, 10000)] // too long
-	[InlineData(BridgeLinkType.Road, 0, 0, -1, 0, 10000)] // a duplicate, reversed
-	[InlineData(BridgeLinkType.Road, 6, 1, 7, 1, 10000)] // outside the build area
-	[InlineData(BridgeLinkType.Road, -2, -1, -2, 0, 10000)] // in the ground
-	[InlineData(BridgeLinkType.Steel, 0, 1, 0, 1, 10000)] // no length
-	[InlineData(BridgeLinkType.Road, 0, 1, 1, 1, 4000)] // over the budget
-	public void AnInvalidLinkIsRefused(BridgeLinkType type, float fromX, float fromY, float toX, float toY, int budget)
+	[InlineData(BridgeLinkType.Road, -1, 0, -1, 3)] // too long
+	[InlineData(BridgeLinkType.Road, 0, 0, -1, 0)] // a duplicate, reversed
+	[InlineData(BridgeLinkType.Road, 6, 1, 7, 1)] // outside the build area
+	[InlineData(BridgeLinkType.Road, -2, -1, -2, 0)] // in the ground
+	[InlineData(BridgeLinkType.Steel, 0, 1, 0, 1)] // no length
+	public void AnInvalidLinkIsRefused(BridgeLinkType type, float fromX, float fromY, float toX, float toY)
 	{
 		BridgeController bridge = TestGame.StartLevel(0, 0);
 		BuildSmallBridge(bridge);
-		LevelController.Instance.budget = budget;
 
 		Assert.Null(Build(bridge, type, fromX, fromY, toX, toY));
 		EngineHost.RunFrame();

@@ -40,10 +40,12 @@ public class JointMoverTests
 	[InlineData(0, 1, -2, -1)] // into the ground: back on lift
 	[InlineData(-1, 0, -1, 1)] // a grounded joint is not selected
 	[InlineData(0, 1.35f, 0, 1.55f)] // shorter than the minimum drag distance, though into the next cell
-	public void AJointIsNotMoved(float pressX, float pressY, float toX, float toY)
+	[InlineData(0, 1, 0, 3, 3000)] // the bridge costs more than the level's budget: back on lift
+	public void AJointIsNotMoved(float pressX, float pressY, float toX, float toY, int budget = 10000)
 	{
 		BridgeController bridge = TestGame.StartLevel(0, 0);
 		string[] built = BridgeTests.BuildSmallBridge(bridge);
+		LevelController.Instance.budget = budget;
 
 		LongPressAndDrag(new Vector2(pressX, pressY), new Vector2(toX, toY));
 

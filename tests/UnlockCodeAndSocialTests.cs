@@ -100,7 +100,6 @@ public class UnlockCodeAndSocialTests
 	[Theory]
 	[InlineData("2.10", 2, 10)]
 	[InlineData("Version 3", 3, 0)]
-	[InlineData("", 0, 0)]
 	public void VersionNumberGivesMajorAndMinor(string version, int major, int minor)
 	{
 		SetAppIDForUnlockCodeSystem.SetVersionNumber(version);

@@ -35,16 +35,9 @@ namespace UnityEngine
 		public GUIStyle button { get; } = new GUIStyle { alignment = TextAnchor.MiddleCenter };
 	}
 
+	// A width or height asked of a layout control; the stand-in lays nothing out.
 	public sealed class GUILayoutOption
 	{
-		internal readonly string kind;
-		internal readonly float value;
-
-		internal GUILayoutOption(string kind, float value)
-		{
-			this.kind = kind;
-			this.value = value;
-		}
 	}
 
 	public class GUI
@@ -80,7 +73,6 @@ namespace UnityEngine
 		internal static void BeginFrame()
 		{
 			drawnTexts.Clear();
-			GUILayout.spaceUsed = 0f;
 		}
 
 		// Records the control's text; a click queued for this label is consumed by the first control drawn with it.
@@ -109,7 +101,6 @@ namespace UnityEngine
 	public class GUILayout
 	{
 		static int depth;
-		internal static float spaceUsed;
 
 		static void End()
 		{
@@ -121,12 +112,12 @@ namespace UnityEngine
 			depth--;
 		}
 
-		public static GUILayoutOption Width(float width) { return new GUILayoutOption("Width", width); }
-		public static GUILayoutOption Height(float height) { return new GUILayoutOption("Height", height); }
+		public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
+		public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
 
+		// Nothing is laid out, so a space takes no room.
 		public static void Space(float pixels)
 		{
-			spaceUsed += pixels;
 		}
 
 		public static void BeginHorizontal(params GUILayoutOption[] options) { depth++; }

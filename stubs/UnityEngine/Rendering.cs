@@ -64,18 +64,17 @@ namespace UnityEngine
 	{
 	}
 
+	// Draws nothing; its line has Unity's default two positions.
 	public sealed class LineRenderer : Renderer
 	{
-		readonly List<Vector3> positions = new List<Vector3> { Vector3.zero, Vector3.zero };
+		const int positionCount = 2;
 
 		public void SetPosition(int index, Vector3 position)
 		{
-			if (index < 0 || index >= positions.Count)
+			if (index < 0 || index >= positionCount)
 			{
 				Debug.LogError("LineRenderer.SetPosition index out of bounds!");
-				return;
 			}
-			positions[index] = position;
 		}
 	}
 

@@ -50,8 +50,6 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 	// The link being built and its preview joints.
 	bool isBuilding;
 	BridgeLinkType buildingLinkType;
-	Vector2 buildingFrom;
-	Vector2 buildingTo;
 	BridgeLink buildingUILink;
 	readonly List<BridgeJoint> buildingUIJoints = new List<BridgeJoint>();
 
@@ -381,42 +379,6 @@ public class BridgeController : SingletonMonoBehaviour<BridgeController>
 	#endregion
 
 	#region Building UI
-
-	// Shows the link being built from 'from' to 'to'; ends without a joint there get preview joints.
-	public void ShowBuildingUI(BridgeLinkType linkType, Vector2 from, Vector2 to)
-	{
-		DestroyAllBuildingUIElements();
-
-		isBuilding = true;
-		buildingLinkType = linkType;
-		buildingFrom = from;
-		buildingTo = to;
-
-		BridgeJoint joint0 = GetOrCreateJoint(from, true);
-		BridgeJoint joint1 = GetOrCreateJoint(to, true);
-		buildingUILink = CreateLink(linkType, joint0, joint1, false);
-	}
-
-	// Builds the link being built when the rules and the level's budget allow it (one undo step).
-	public BridgeLink FinishBuild()
-	{
-		if (!isBuilding)
-		{
-			return null;
-		}
-
-		bool affordable = !LevelController.DoesInstanceExist() || LevelController.Instance.CanBuildCurrentBuildingUI();
-		BridgeLinkType linkType = buildingLinkType;
-		Vector2 from = buildingFrom;
-		Vector2 to = buildingTo;
-		CancelBuild();
-
-		if (!affordable)
-		{
-			return null;
-		}
-		return AddLink(linkType, from, to, BuildTrackMode.Normal, true, true, true);
-	}
 
 	public void CancelBuild()
 	{
