@@ -65,7 +65,9 @@ public static partial class GameScenes
 	static void AddVolumeSlider(GameObject window, string name, SetAudioSettings.AudioSettingType type)
 	{
 		Slider slider = Add<Slider>(window, name);
-		slider.gameObject.AddComponent<SetAudioSettings>().type = type;
+		SetAudioSettings settings = slider.gameObject.AddComponent<SetAudioSettings>();
+		settings.type = type;
+		slider.onValueChanged.AddListener(settings.setAudioSettings);
 	}
 
 	// A sprite collection holding the looks of the menu buttons: "<button>_up", "_over", "_down", "_disabled" and

@@ -27,7 +27,7 @@ public static partial class GameScenes
 		// Shown while a GetSocial user is signed in; its click (a UI event in the scene) calls FacebookLogout.Logout.
 		GameObject signedIn = AddVisibilityObject(menu, "GetSocialSignedIn");
 		signedIn.AddComponent<IsGetSocialAuthenticated>();
-		signedIn.AddComponent<FacebookLogout>();
+		signedIn.AddComponent<UnityEngine.Events.ClickEvent>().onClick.AddListener(signedIn.AddComponent<FacebookLogout>().Logout);
 		AddVisibilityObject(menu, "GetSocialAvailableOnDevice").AddComponent<IsGetSocialAvailableOnDevice>();
 
 		GameObject facebook = new GameObject("FacebookAuthorizer");

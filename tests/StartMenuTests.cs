@@ -75,10 +75,9 @@ public class StartMenuTests
 	}
 
 	[Fact]
-	public void OptionsToggleMusicAndSfxAndSaveTheVolumesOnReturn()
+	public void OptionsToggleMusicAndSfx()
 	{
-		string data = TestFolders.NewDataFolder();
-		GameScenes.StartToStartMenu(data);
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		Click("OptionsWindowButton");
 
 		Click("MusicButton");
@@ -97,17 +96,39 @@ public class StartMenuTests
 		Click("SFXButton");
 		Assert.Equal(1f, AudioController.GetCategoryVolume("GUI"));
 		Assert.Equal("SFXButton_up", TestGame.SpriteName("SFXButton"));
+	}
 
-		Assert.Equal(1f, GameObject.Find("MusicVolumeSlider").GetComponent<UnityEngine.UI.Slider>().value);
-		GameObject.Find("MusicVolumeSlider").GetComponent<SetAudioSettings>().setAudioSettings(0.25f);
-		GameObject.Find("FxVolumeSlider").GetComponent<SetAudioSettings>().setAudioSettings(0.5f);
-		Assert.Equal(0.25f, AudioController.GetCategoryVolume("Music"));
-		Assert.Equal(0.5f, AudioController.GetCategoryVolume("Default"));
+	// The effects volume reaches the Audio Toolkit only while the effects are on (SFXVolume).
+	[Theory]
+	[InlineData(true, 0.6f)]
+	[InlineData(false, 0f)]
+	public void VolumeSlidersSetTheVolumesSavedOnReturnAndShownAfterARestart(bool sfxEnabled, float effectsVolume)
+	{
+		string data = TestFolders.NewDataFolder();
+		GameScenes.StartToStartMenu(data);
+		Click("OptionsWindowButton");
+		if (!sfxEnabled)
+		{
+			Click("SFXButton");
+		}
+
+		Slider("MusicVolumeSlider").value = 0.3f;
+		Slider("FxVolumeSlider").value = 0.6f;
+		Assert.Equal(0.3f, AudioSettings.instance.MusicVolume);
+		Assert.Equal(0.3f, AudioController.GetCategoryVolume("Music"));
+		Assert.Equal(effectsVolume, AudioController.GetCategoryVolume("Default"));
+		Assert.Equal(effectsVolume, AudioController.GetCategoryVolume("GUI"));
 		Click("ReturnButton");
 
-		EngineHost.Reset(data);
-		Assert.Equal(0.25f, PlayerPrefs.GetFloat("MusicVolume"));
-		Assert.Equal(0.5f, PlayerPrefs.GetFloat("FxVolume"));
+		GameScenes.StartToStartMenu(data);
+		Click("OptionsWindowButton");
+		Assert.Equal(0.3f, Slider("MusicVolumeSlider").value);
+		Assert.Equal(0.6f, Slider("FxVolumeSlider").value);
+	}
+
+	static UnityEngine.UI.Slider Slider(string name)
+	{
+		return GameObject.Find(name).GetComponent<UnityEngine.UI.Slider>();
 	}
 
 	[Theory]

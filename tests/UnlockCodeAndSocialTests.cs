@@ -40,7 +40,7 @@ public class UnlockCodeAndSocialTests
 		EngineHost.Click(GameObject.Find("GetSocialNotificationsButton"));
 		Assert.Equal("Notifications", manager.lastShownScreen);
 
-		UnityEngine.Object.FindObjectOfType<FacebookLogout>().Logout();
+		EngineHost.Click(GameObject.Find("GetSocialSignedIn"));
 		EngineHost.RunFrame();
 		Assert.False(manager.AppAuthenticated());
 		Assert.False(IsShown("GetSocialSignedIn"));

@@ -1,16 +1,27 @@
 // Stand-in for the Unity engine (UnityEngine.UI.dll): the one uGUI control the scripts use.
+using UnityEngine.Events;
+
 namespace UnityEngine.UI
 {
 	public class Slider : MonoBehaviour
 	{
 		public float minValue = 0f;
 		public float maxValue = 1f;
+		public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 		float currentValue;
 
 		public float value
 		{
 			get { return currentValue; }
-			set { currentValue = Mathf.Clamp(value, minValue, maxValue); }
+			set
+			{
+				float newValue = Mathf.Clamp(value, minValue, maxValue);
+				if (newValue != currentValue)
+				{
+					currentValue = newValue;
+					onValueChanged.Invoke(newValue);
+				}
+			}
 		}
 	}
 }
