@@ -36,5 +36,15 @@ public static partial class GameScenes
 		SetSerializedField(jointMover.AddComponent<JointMover>(), "minimumDragDistanceInCentimeters", 0.5f);
 
 		new GameObject("GUI Gestures").AddComponent<DragGestureRecognizer>();
+
+		// The parts written beside (GameScenes.Seasons.cs); only the Winterworld levels' bridge knows Santa Claus.
+		ComposeSantaClausSprites();
+		ComposeVehicleProgressSigns();
+		ComposeLevelScenery();
+		ComposeCheatGuiWithJointsPinner();
+		if (RegionLoader.IsWinterworldRegion(region))
+		{
+			AddSantaClausVehicle(bridge);
+		}
 	}
 }

@@ -1,16 +1,16 @@
 // The parts of a level scene that the seasonal worlds and the visual behaviours need: the Santa Claus vehicle, the
 // Winterworld sprites and buttons, the vehicle progress signs, the scenery and the cheat GUI's joints pinner.
-// Composed into the active level scene (EngineHost.Compose), beside what the level scene itself holds.
+// Composed into every level scene by ComposeLevel.
 using System.Collections.Generic;
 using TordeRel;
 using UnityEngine;
 
 public static partial class GameScenes
 {
-	// The Santa Claus vehicle as a Winterworld level sends it over the bridge: an instance of its prefab with the
-	// explosion and the body at its root and, two levels down, the parcel rain and the explosion counter. The level's
-	// bridge controller knows its prefab and its sounds.
-	public static GameObject ComposeSantaClausVehicle(Vector3 position)
+	// The Santa Claus vehicle's prefab as a Winterworld level's bridge controller knows it, with its sounds: the
+	// explosion and the body at its root and, two levels down, the parcel rain and the explosion counter. The
+	// simulation sends instances of it over the bridge.
+	static void AddSantaClausVehicle(BridgeController bridgeController)
 	{
 		GameObject prefab = EngineHost.CreatePrefab("SantaClaus");
 		prefab.AddComponent<Explosion>();
@@ -23,7 +23,6 @@ public static partial class GameScenes
 		explodeSantaClaus.prefab = EngineHost.CreatePrefab("ParcelRain");
 		parcels.AddComponent<CountSantaClausExplosions>();
 
-		BridgeController bridgeController = BridgeController.Instance;
 		VehicleSpecs specs = new VehicleSpecs();
 		specs.Prefab = prefab;
 		specs.startingSound = "SantaClausStarting";
@@ -33,13 +32,11 @@ public static partial class GameScenes
 		List<VehicleSpecs> vehicles = new List<VehicleSpecs>(bridgeController.vehicles);
 		vehicles.Add(specs);
 		bridgeController.vehicles = vehicles.ToArray();
-
-		return (GameObject)Object.Instantiate(prefab, position, Quaternion.identity);
 	}
 
 	// The juggernaut's sprite and its simulate buttons (normal and deactivated) with the Winterworld's sprite
 	// collection, which shows Santa Claus instead inside the Winterworld.
-	public static void ComposeSantaClausSprites()
+	static void ComposeSantaClausSprites()
 	{
 		GameObject hud = new GameObject("WinterworldHud");
 		tk2dSpriteCollectionData levelSprites = AddSpriteCollection(hud);
@@ -81,19 +78,22 @@ public static partial class GameScenes
 		SetSerializedField(santaClausButton, "spriteCollectionData", winterworldSprites);
 	}
 
-	// A sign of the level's progress: its children show once the level has been passed with the vehicle.
-	public static VehicleProgressVisibility ComposeVehicleProgressSign(VehicleId vehicleId)
+	// The signs of the level's progress, one a vehicle: a sign's children show once the level has been passed with
+	// its vehicle.
+	static void ComposeVehicleProgressSigns()
 	{
-		GameObject sign = new GameObject(vehicleId + "ProgressSign");
-		new GameObject("Flag").transform.parent = sign.transform;
-		VehicleProgressVisibility visibility = sign.AddComponent<VehicleProgressVisibility>();
-		SetSerializedField(visibility, "vehicleId", vehicleId);
-		return visibility;
+		foreach (VehicleId vehicleId in new VehicleId[] { VehicleId.Car, VehicleId.Truck, VehicleId.Juggernaut })
+		{
+			GameObject sign = new GameObject(vehicleId + "ProgressSign");
+			new GameObject("Flag").transform.parent = sign.transform;
+			SetSerializedField(sign.AddComponent<VehicleProgressVisibility>(), "vehicleId", vehicleId);
+		}
 	}
 
 	// The level's scenery: the camera with the screenshooter, a turning windmill, the background widened on wide
-	// screens, the water and the quality level, which follow the graphics quality.
-	public static void ComposeLevelScenery()
+	// screens with its material, a sprite of a random look, the water and the quality level, which follow the
+	// graphics quality, the ghost line and an effect with its two particle prefabs.
+	static void ComposeLevelScenery()
 	{
 		GameObject cameraObject = new GameObject("SceneryCamera");
 		cameraObject.AddComponent<Camera>();
@@ -105,16 +105,38 @@ public static partial class GameScenes
 
 		ScaleForWidescreen background = new GameObject("SceneryBackground").AddComponent<ScaleForWidescreen>();
 		background.scaleX = true;
+		background.gameObject.AddComponent<SetBackgroundMaterial>().background = new Material(Shader.Find("Unlit/Texture"));
+		Add<MeshRenderer>(background.gameObject, "Background");
+
+		tk2dSprite sprite = new GameObject("ScenerySprite").AddComponent<tk2dSprite>();
+		sprite.Collection = Add<tk2dSpriteCollectionData>(sprite.gameObject, "ScenerySprites");
+		sprite.Collection.spriteDefinitions = new tk2dSpriteDefinition[]
+		{
+			new tk2dSpriteDefinition { name = "tree_0" },
+			new tk2dSpriteDefinition { name = "tree_1" },
+		};
+		sprite.gameObject.AddComponent<Tk2dSpriteRandomizer>().RangeEndExcl = 2;
 
 		GameObject water = new GameObject("SceneryWater");
 		water.AddComponent<WaterBase>();
 		water.AddComponent<GerstnerDisplace>();
 		water.AddComponent<AdjustWaterQuality>();
 		new GameObject("SceneryQualityLevel").AddComponent<SetQualityLevel>();
+
+		GameObject ghostline = new GameObject("Ghostline");
+		ghostline.AddComponent<LineRenderer>().material = new Material(Shader.Find("Transparent/Diffuse"));
+		new GameObject("End").transform.parent = ghostline.transform;
+		ghostline.AddComponent<GhostlineUV>();
+
+		InstantiateEffect effect = new GameObject("SceneryEffect").AddComponent<InstantiateEffect>();
+		effect.ParticlePrefab = EngineHost.CreatePrefab("EffectParticles");
+		effect.ParticlePrefab.AddComponent<ParticleSystem>();
+		effect.ParticlePrefab2 = EngineHost.CreatePrefab("EffectParticles2");
+		effect.ParticlePrefab2.AddComponent<ParticleSystem>();
 	}
 
 	// The cheat GUI (shown and hidden by a long press, where cheats are allowed) with the joints pinner's toggle.
-	public static void ComposeCheatGuiWithJointsPinner()
+	static void ComposeCheatGuiWithJointsPinner()
 	{
 		ComposeCheatGuiToggler(null).AddComponent<JointsPinner>();
 	}

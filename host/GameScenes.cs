@@ -107,6 +107,7 @@ public static partial class GameScenes
 		Add<RegionLoader>(root, "RegionLoader");
 		Add<LevelLoader>(root, "LevelLoader");
 		Add<ScreenController>(root, "ScreenController");
+		Add<SetScreenAutoOrientation>(root, "ScreenAutoOrientation");
 		SetDefaultSavegames(Add<SavegameController>(root, "SavegameController"));
 		Add<Achievements>(root, "Achievements");
 		Add<Leaderboards>(root, "Leaderboards");

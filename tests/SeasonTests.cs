@@ -11,17 +11,18 @@ public class SeasonTests
 	{
 		TestGame.StartLevel(8, 0);
 		Achievements.Instance.winterworld_ParcelRain_SantaClausExplosionCount = 2;
+		VehicleSpecs specs = Array.Find(BridgeController.Instance.vehicles, vehicle => vehicle.Prefab.name == "SantaClaus");
 		GameObject santaClaus = null;
 		Rigidbody near = null, far = null;
 		EngineHost.Compose(() =>
 		{
-			santaClaus = GameScenes.ComposeSantaClausVehicle(Vector3.zero);
+			// in place of the simulation (not in the files), which sends the vehicle over the bridge
+			santaClaus = (GameObject)UnityEngine.Object.Instantiate(specs.Prefab, Vector3.zero, Quaternion.identity);
 			near = new GameObject("Truck").AddComponent<Rigidbody>();
 			near.transform.position = new Vector3(5, 0, 0);
 			far = new GameObject("Car").AddComponent<Rigidbody>();
 			far.transform.position = new Vector3(100, 0, 0);
 		});
-		VehicleSpecs specs = Array.Find(BridgeController.Instance.vehicles, vehicle => vehicle.Prefab.name == "SantaClaus");
 		List<string> achievements = UnityEngine.Object.FindObjectOfType<GamersNetworkImplementation_Steam>().reportedAchievements;
 		List<int> counts = new List<int>();
 		PlayerProfile.Instance.WinterworldSantaClausExplosionCountChanged += counts.Add;
@@ -67,7 +68,6 @@ public class SeasonTests
 	public void JuggernautLooksLikeSantaClausOnlyInTheWinterworld(int region, string sprite, string button, string deactivatedButton)
 	{
 		TestGame.StartLevel(region, 0);
-		EngineHost.Compose(GameScenes.ComposeSantaClausSprites);
 
 		Assert.Equal(sprite, TestGame.SpriteName("JuggernautSprite"));
 		Assert.Equal(button, TestGame.SpriteName("SimulateJuggernautButton"));
@@ -77,14 +77,10 @@ public class SeasonTests
 	[Fact]
 	public void ProgressSignsShowTheVehiclesThatPassedTheLevel()
 	{
-		TestGame.StartLevel(8, 0);
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		PlayerProfile.Instance.NotifyLevelAccomplished(8, 0, VehicleId.Car, 100, false);
-		VehicleProgressVisibility car = null, truck = null;
-		EngineHost.Compose(() =>
-		{
-			car = GameScenes.ComposeVehicleProgressSign(VehicleId.Car);
-			truck = GameScenes.ComposeVehicleProgressSign(VehicleId.Truck);
-		});
+		TestGame.LoadLevel(8, 0);
+		GameObject car = GameObject.Find("CarProgressSign"), truck = GameObject.Find("TruckProgressSign");
 		Assert.True(car.transform.GetChild(0).gameObject.activeSelf);
 		Assert.False(truck.transform.GetChild(0).gameObject.activeSelf);
 
@@ -96,7 +92,6 @@ public class SeasonTests
 	public void ScreenshotGivesPngAndJpegOfItsSizeAndRestoresTheCamera()
 	{
 		TestGame.StartLevel(8, 0);
-		EngineHost.Compose(GameScenes.ComposeLevelScenery);
 		Camera camera = GameObject.Find("SceneryCamera").GetComponent<Camera>();
 		camera.rect = new Rect(0, 0, 0.5f, 0.5f);
 		RenderTexture texture = new RenderTexture(64, 32, 24);
@@ -123,17 +118,17 @@ public class SeasonTests
 	}
 
 	[Theory]
-	[InlineData(false, 90.0f)]
-	[InlineData(true, 88.5f)] // the system time counts from Start, in the first frame
-	public void WindmillTurnsByAngularSpeedTimesTime(bool useSystemTime, float angle)
+	[InlineData(false)]
+	[InlineData(true)]
+	public void WindmillTurnsByAngularSpeedTimesTime(bool useSystemTime)
 	{
 		TestGame.StartLevel(8, 0);
-		EngineHost.Compose(GameScenes.ComposeLevelScenery);
 		RotatingObject windmill = GameObject.Find("SceneryWindmill").GetComponent<RotatingObject>();
 		windmill.useSystemTime = useSystemTime;
+		float angle = windmill.transform.rotation.eulerAngles.z;
 
 		EngineHost.RunFor(1.0f);
-		Assert.Equal(angle, windmill.transform.rotation.eulerAngles.z, 0.01f);
+		Assert.Equal(90.0f, windmill.transform.rotation.eulerAngles.z - angle, 0.01f);
 	}
 
 	[Theory]
@@ -141,10 +136,9 @@ public class SeasonTests
 	[InlineData(1024, 768, 1.0f)]
 	public void BackgroundWidensOnScreensWiderThan16By9(int width, int height, float scaleX)
 	{
-		TestGame.StartLevel(8, 0);
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		EngineHost.SetScreen(width, height, 96);
-		EngineHost.Compose(GameScenes.ComposeLevelScenery);
-		EngineHost.RunFrame();
+		TestGame.LoadLevel(8, 0);
 
 		Assert.Equal(scaleX, GameObject.Find("SceneryBackground").transform.localScale.x, 4);
 	}
@@ -157,11 +151,10 @@ public class SeasonTests
 	[InlineData(5, 1024, 5, WaterQuality.High)]
 	public void QualityLevelAndWaterFollowTheGraphicsQuality(int level, int screenWidth, int newLevel, WaterQuality waterQuality)
 	{
-		TestGame.StartLevel(8, 0);
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		QualitySettings.SetQualityLevel(level);
 		EngineHost.SetScreen(screenWidth, 768, 96);
-		EngineHost.Compose(GameScenes.ComposeLevelScenery);
-		EngineHost.RunFrame();
+		TestGame.LoadLevel(8, 0);
 
 		WaterBase water = GameObject.Find("SceneryWater").GetComponent<WaterBase>();
 		Assert.Equal(newLevel, QualitySettings.GetQualityLevel());
@@ -180,7 +173,6 @@ public class SeasonTests
 		TestGame.StartLevel(8, 0);
 		BridgeJoint.pinAllJoints = false;
 		Cheat.Instance.allowGui = allowGui;
-		EngineHost.Compose(GameScenes.ComposeCheatGuiWithJointsPinner);
 		BridgeController.Instance.isSimulationRunning = simulating;
 
 		OldFingerGestures.FingerGestures.SimulateLongPress(new Vector2(10, 10));

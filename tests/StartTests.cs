@@ -14,6 +14,7 @@ public class StartTests
 		Assert.Equal("StartMenu", SceneManager.GetActiveScene().name);
 		Assert.True(File.Exists(Path.Combine(data, PlayerProfile.persistentProfileFilename)));
 		Assert.Equal(104, TestGame.ReadProfile(data).levelProfiles.Length);
+		Assert.False(Screen.autorotateToPortrait || Screen.autorotateToPortraitUpsideDown); // landscape only
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
 	}
 }

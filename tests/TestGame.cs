@@ -13,6 +13,11 @@ public static class TestGame
 	public static BridgeController StartLevel(int region, int level)
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+		return LoadLevel(region, level);
+	}
+
+	public static BridgeController LoadLevel(int region, int level)
+	{
 		LevelLoader.Instance.LoadLevel(region, level);
 		GameScenes.RunUntilScene(RegionLoader.GetRegionIdentifier(region) + LevelLoader.GetLevelIdentifier(level), 10);
 		EngineHost.RunFrame();
