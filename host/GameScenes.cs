@@ -53,6 +53,8 @@ public static partial class GameScenes
 	{
 		EngineHost.RegisterScene("StartMenu", () => ComposeStartMenu());
 		EngineHost.RegisterScene("WorldMap", () => ComposeWorldMap());
+		EngineHost.RegisterScene("DLCSplashScreen", () => ComposeDlcSplashScreen<Dlc1SplashScreenButtonHandler>("DLCSplashScreen"));
+		EngineHost.RegisterScene("DLC2TrainsSplashScreen", () => ComposeDlcSplashScreen<Dlc2TrainsSplashScreenButtonHandler>("DLC2TrainsSplashScreen"));
 		for (int region = 0; region < RegionLoader.regionCount; ++region)
 		{
 			for (int level = 0; level < LevelLoader.levelsPerRegion; ++level)
@@ -163,6 +165,7 @@ public static partial class GameScenes
 		GameObject purchaseDialogPrefab = EngineHost.CreatePrefab("InAppPurchaseDialog");
 		purchaseDialogPrefab.AddComponent<BridgeConstructor.InAppPurchaseDialog>();
 		SetSerializedField(inAppStore, "purchaseDialogPrefab", purchaseDialogPrefab);
+		Add<InAppStoreDebugMenu>(root, "InAppStoreDebugMenu");
 	}
 
 	// The default bridges the game ships (src/Resources/DefaultSaves/Region<r>Level<l>.bridge), listed as the scene lists them.

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using TordeRel;
 using TordeRel.InAppStore;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 using Object = UnityEngine.Object;
 
@@ -11,13 +11,6 @@ public class InAppStoreTests : IDisposable
 {
 	Action<InAppStoreProduct, InAppStorePurchaseInfo> recordSuccess;
 	Action<InAppStoreProduct, string> recordFailure;
-
-	// The game's purchase path (BridgeConstructorInAppStore.PurchaseWithDialog is internal to the game)
-	static void PurchaseWithDialog(string productId)
-	{
-		typeof(BridgeConstructorInAppStore).GetMethod("PurchaseWithDialog", BindingFlags.Instance | BindingFlags.NonPublic)
-			.Invoke(InAppStore.Instance, new object[] { productId });
-	}
 
 	List<string> RecordPurchaseEvents()
 	{
@@ -36,27 +29,37 @@ public class InAppStoreTests : IDisposable
 		InAppStore.OnProductPurchase_Failure -= recordFailure;
 	}
 
-	[Fact]
-	public void BuyingDlc1UnpaidFailsAndRestoringRestoresNothing()
+	// The start menu's ad buttons open the DLC splash screens: buying with the unpaid store fails and leaves the screen
+	// as it is, back returns to the start menu, where restoring restores nothing; the debug menu lists the products.
+	[Theory]
+	[InlineData("DLC01_Werbebutton", "DLCSplashScreen", "Dlc1")]
+	[InlineData("DLC02Trains_Werbebutton", "DLC2TrainsSplashScreen", "Dlc2Trains")]
+	public void BuyingADlcUnpaidOnItsSplashScreenFailsAndBackReturnsToTheStartMenu(string adButton, string splashScreen, string product)
 	{
 		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
 		List<string> events = RecordPurchaseEvents();
-		EngineHost.Compose(() => new GameObject("InAppStoreDebugMenu").AddComponent<InAppStoreDebugMenu>());
 		Cheat.Instance.allowGui = true;
 		Cheat.Instance.showGui = true;
 
-		PurchaseWithDialog("Dlc1");
+		EngineHost.Click(GameObject.Find(adButton));
+		GameScenes.RunUntilScene(splashScreen, 60);
+		EngineHost.Click(GameObject.Find("BuyButton"));
+		EngineHost.RunFrame();
+		Assert.Equal(splashScreen, SceneManager.GetActiveScene().name);
+		EngineHost.Click(GameObject.Find("BackButton"));
+		GameScenes.RunUntilScene("StartMenu", 60);
 		EngineHost.Click(GameObject.Find("RestorePurchases"));
 		EngineHost.RunFrame();
 
-		Assert.Equal(new[] { "Failure:Dlc1" }, events);
-		Assert.False(Dlc1.Instance.IsAcquired());
+		Assert.Equal(new[] { "Failure:" + product }, events);
+		Assert.False(Dlc1.Instance.IsAcquired() || Dlc2Trains.Instance.IsAcquired());
 		Assert.DoesNotContain(EngineHost.Log, line => line.Contains("restored"));
 		Assert.Equal(new[] { "Dlc1: NOT PURCHASED", "Dlc2Trains: NOT PURCHASED", "LevelPack: NOT PURCHASED", "TestProduct: NOT PURCHASED" },
 			EngineHost.DrawnGuiTexts.FindAll(text => text.Contains("PURCHASED")));
 	}
 
-	// Steam shows its own checkout; the debug store has none, so the game presents its purchase dialog.
+	// Steam shows its own checkout; the debug store has none, so the game presents its purchase dialog. A purchase
+	// gives the splash screen's reward, which saves the profile.
 	[Theory]
 	[InlineData(false, true, null, "Success:Dlc1")]
 	[InlineData(true, false, "Cancel", "Cancelled")]
@@ -75,8 +78,11 @@ public class InAppStoreTests : IDisposable
 			store.GetComponent<DebugInAppStoreImplementation>().MarkPaidForTest("Dlc1");
 		}
 		List<string> events = RecordPurchaseEvents();
+		EngineHost.Click(GameObject.Find("DLC01_Werbebutton"));
+		GameScenes.RunUntilScene("DLCSplashScreen", 60);
+		EngineHost.Log.Clear();
 
-		PurchaseWithDialog("Dlc1");
+		EngineHost.Click(GameObject.Find("BuyButton"));
 		BridgeConstructor.InAppPurchaseDialog dialog = Object.FindObjectOfType<BridgeConstructor.InAppPurchaseDialog>();
 		Assert.Equal(debugStore, dialog != null);
 		if (dialog != null)
@@ -90,10 +96,12 @@ public class InAppStoreTests : IDisposable
 
 		Assert.Equal(outcome, string.Join(" ", events));
 		Assert.Equal(paid, Dlc1.Instance.IsAcquired());
+		Assert.Equal(paid, EngineHost.Log.Exists(line => line.Contains("Serializing Profile")));
 		Assert.Null(Object.FindObjectOfType<BridgeConstructor.InAppPurchaseDialog>());
 	}
 
-	// A purchase left waiting for its confirmation code in an earlier session: the start menu asks for the code once.
+	// A purchase left waiting for its confirmation code in an earlier session: the start menu asks for the code once;
+	// the player types it.
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
@@ -107,11 +115,14 @@ public class InAppStoreTests : IDisposable
 		}
 		GameScenes.RunUntilScene("StartMenu", 600);
 		EngineHost.RunFor(1);
-		Assert.NotNull(Object.FindObjectOfType<BridgeConstructor.InAppPurchaseDialog>());
+		BridgeConstructor.InAppPurchaseDialog dialog = Object.FindObjectOfType<BridgeConstructor.InAppPurchaseDialog>();
+		Assert.NotNull(dialog);
 
+		EngineHost.QueueGuiTyping("typed code");
 		EngineHost.QueueGuiClick("Confirm");
 		EngineHost.RunFrame();
 
+		Assert.Equal("typed code", dialog.confirmationCode);
 		Assert.Equal(paid, Dlc1.Instance.IsAcquired());
 		Assert.Null(Object.FindObjectOfType<BridgeConstructor.InAppPurchaseDialog>());
 		Assert.Null(BridgeConstructor.InAppPurchaseDialog.ShouldAskForConfirmationCode());

@@ -92,6 +92,12 @@ namespace UnityEngine
 			GUI.queuedClicks.Add(label);
 		}
 
+		// Types text into the next GUI text field drawn
+		public static void QueueGuiTyping(string text)
+		{
+			GUI.typedText += text;
+		}
+
 		public static void SetScreen(int width, int height, float dpi)
 		{
 			Screen.Set(width, height, dpi);

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll): immediate-mode GUI that draws nothing; buttons and toggles
-// answer the clicks the host queued for their labels.
+// answer the clicks the host queued for their labels, a text field takes the text the host typed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -51,6 +51,7 @@ namespace UnityEngine
 	{
 		internal static readonly List<string> queuedClicks = new List<string>();
 		internal static readonly List<string> drawnTexts = new List<string>();
+		internal static string typedText;
 		static GUISkin currentSkin;
 
 		public static GUISkin skin
@@ -71,6 +72,7 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			queuedClicks.Clear();
+			typedText = null;
 			drawnTexts.Clear();
 			currentSkin = null;
 			color = Color.white;
@@ -98,6 +100,15 @@ namespace UnityEngine
 		public static void Label(Rect position, string text)
 		{
 			Draw(text, false);
+		}
+
+		// The text the host typed goes into the first text field drawn after it (the field with the keyboard focus).
+		public static string TextField(Rect position, string text)
+		{
+			text += typedText;
+			typedText = null;
+			Draw(text, false);
+			return text;
 		}
 
 		public static bool Toggle(Rect position, bool value, string text)

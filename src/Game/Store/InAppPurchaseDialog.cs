@@ -100,7 +100,7 @@ namespace BridgeConstructor
 
 				case Page.ConfirmationCode:
 					GUI.Label(new Rect(30, 30, 400, 60), localizedConfirmationCodeMessage + "\n" + productId);
-					GUI.Label(new Rect(30, 100, 400, 30), confirmationCode);
+					confirmationCode = GUI.TextField(new Rect(30, 100, 400, 30), confirmationCode);
 					if (GUI.Button(new Rect(30, 140, 190, 60), localizedConfirmButtonLabel))
 					{
 						StartPurchase(confirmationCode);
