@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Threading.Tasks;
 using TordeRel.AdProvider;
 using UnityEngine;
 using Xunit;
@@ -72,6 +73,16 @@ public class AdTests
 
 		Assert.False(IsBannerRunning());
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
+	}
+
+	[Fact]
+	public void ABannerWithoutAPauseBetweenItsPopUpsComesOnceAFrame()
+	{
+		GameScenes.StartToStartMenu(TestFolders.NewDataFolder());
+
+		Task shown = Task.Run(() => { AppearingBanner.Instance.ShowBanner(0.0f, 0.4f, 0.0f); EngineHost.RunFrame(); });
+		Assert.True(shown.Wait(TimeSpan.FromSeconds(10)));
+		Assert.True(IsBannerRunning());
 	}
 
 	[Theory]

@@ -52,6 +52,17 @@ public class BridgeTests
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Warning: ") || line.StartsWith("Error: "));
 	}
 
+	[Fact]
+	public void ABridgeThatCannotBeSerializedIsReportedUnsavedAndNothingIsWritten()
+	{
+		string path = TestFolders.NewDataFolder() + "/Broken.bridge";
+		BridgeSaveData bridge = new BridgeSaveData();
+		bridge.Links.Add(null);
+
+		Assert.False(BridgeSerializer.SerializeBridge(path, bridge));
+		Assert.False(File.Exists(path));
+	}
+
 	[Theory]
 	[InlineData("slot")]
 	[InlineData("autosave")]

@@ -26,6 +26,7 @@ public class CloudStorageTests
 		public event Action<bool> FileSystemAvailabilityChanged;
 		public bool available = true;
 		public bool perFile;
+		public bool writable = true;
 		public Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
 
 		public IEnumerator Initialize() { yield break; }
@@ -33,7 +34,14 @@ public class CloudStorageTests
 		public bool canDetectChangesPerFile { get { return perFile; } }
 		public List<string> GetFiles() { return files.Keys.ToList(); }
 		public byte[] ReadAllBytes(string path) { return files[path]; }
-		public void WriteAllBytes(string path, byte[] bytes) { files[path] = bytes; }
+		public void WriteAllBytes(string path, byte[] bytes)
+		{
+			if (!writable)
+			{
+				throw new IOException("The cloud refused the write.");
+			}
+			files[path] = bytes;
+		}
 		public void FileDelete(string path) { files.Remove(path); }
 
 		public void Change(params CloudChange[] changes) { FileSystemChanged(changes.ToList()); }
@@ -134,8 +142,11 @@ public class CloudStorageTests
 		Assert.DoesNotContain(EngineHost.Log, line => line.StartsWith("Error: "));
 	}
 
-	[Fact]
-	public void AWriteMarksLocalChangesOnlyWhileTheCloudIsLost()
+	// The cloud is lost, or it refuses the write.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void AWriteMarksLocalChangesOnlyWhenTheCloudMissesIt(bool lost)
 	{
 		string data = TestFolders.NewDataFolder();
 		TestCloud cloud = StartWithCloud(data, true);
@@ -143,7 +154,14 @@ public class CloudStorageTests
 		Assert.Equal(0, LocalChangesFlag);
 		Assert.Equal(new byte[] { 1 }, cloud.files["Local.dat"]);
 
-		cloud.SetAvailable(false);
+		if (lost)
+		{
+			cloud.SetAvailable(false);
+		}
+		else
+		{
+			cloud.writable = false;
+		}
 		CloudStorage.WriteAllBytes(data + "/Local.dat", new byte[] { 2 });
 		Assert.Equal(1, LocalChangesFlag);
 		Assert.Equal(new byte[] { 1 }, cloud.files["Local.dat"]);

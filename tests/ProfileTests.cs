@@ -39,6 +39,16 @@ public class ProfileTests
 	}
 
 	[Fact]
+	public void AProfileThatCannotBeSerializedIsReportedUnsavedAndNothingIsWritten()
+	{
+		string path = TestFolders.NewDataFolder() + "/" + PlayerProfile.persistentProfileFilename;
+		PersistentProfile profile = new PersistentProfile { levelProfiles = new LevelProfile[] { null } };
+
+		Assert.False(PlayerProfile.Serialize(path, profile));
+		Assert.False(File.Exists(path));
+	}
+
+	[Fact]
 	public void ProfileOfVersion1_2MovesLevelsAndTheirSavegamesToTheNewLevelOrder()
 	{
 		string data = TestFolders.NewDataFolder();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TordeRel;
 using UnityEngine;
 using Xunit;
@@ -129,6 +130,21 @@ public class SeasonTests
 
 		EngineHost.RunFor(1.0f);
 		Assert.Equal(90.0f, windmill.transform.rotation.eulerAngles.z - angle, 0.01f);
+	}
+
+	[Fact]
+	public void ScenerySpritesPickASpriteOfTheirRangeAndAreMirroredSideways()
+	{
+		TestGame.StartLevel(8, 0);
+		GameObject scenery = GameObject.Find("ScenerySprite");
+		scenery.GetComponent<tk2dSprite>().scale = Vector3.one;
+		UnityEngine.Random.seed = 1;
+
+		List<tk2dSprite> sprites = Enumerable.Range(0, 16).Select(i => UnityEngine.Object.Instantiate(scenery).GetComponent<tk2dSprite>()).ToList();
+		EngineHost.RunFrame();
+		Assert.All(sprites, sprite => Assert.InRange(sprite.spriteId, 0, 1));
+		Assert.Contains(sprites, sprite => sprite.scale.Equals(new Vector3(-1, 1, 1)));
+		Assert.All(sprites, sprite => Assert.Equal(1f, sprite.scale.z));
 	}
 
 	[Theory]

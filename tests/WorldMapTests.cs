@@ -21,6 +21,19 @@ public class WorldMapTests
 		EngineHost.RunFrame();
 	}
 
+	// The map moved to the Winterworld (its intro shown), with the cheat GUI.
+	static void StartToWinterworldWithTheCheatGui()
+	{
+		StartToWorldMap(() =>
+		{
+			PassTutorial();
+			Cheat.Instance.winterworld = Cheat.State.On;
+			Cheat.Instance.allowGui = true;
+			Cheat.Instance.showGui = true;
+		});
+		EngineHost.Click(GameObject.Find("WinterworldMapButton"));
+	}
+
 	static void PassTutorial()
 	{
 		PlayerProfile.Instance.IsOverviewTutorialPassed = true;
@@ -79,16 +92,17 @@ public class WorldMapTests
 	}
 
 	[Theory]
-	[InlineData("WinterworldMapButton", Cheat.State.Off, World.DEFAULT, "LC_Winterworld_Splash_Unavailable")]
-	[InlineData("EasterworldMapButton", Cheat.State.On, World.EASTERWORLD, "LC_Easterworld_Splash_Available", "LC_Message_Seasons_TutorialFirst")]
-	[InlineData("Dlc2TrainsWorldMapButton", Cheat.State.Auto, World.DLC2_TRAINS, "LC_Info_Trains_Welcome01", "LC_Info_Trains_Welcome02", "LC_Info_Trains_Trial")]
-	public void WorldButtonMovesThereAndShowsItsMessagesStepByStep(string button, Cheat.State season, World world, params string[] messages)
+	[InlineData("WinterworldMapButton", Cheat.State.Off, World.DEFAULT, 0, "LC_Winterworld_Splash_Unavailable")]
+	[InlineData("EasterworldMapButton", Cheat.State.On, World.EASTERWORLD, 9, "LC_Easterworld_Splash_Available", "LC_Message_Seasons_TutorialFirst")]
+	[InlineData("Dlc2TrainsWorldMapButton", Cheat.State.Auto, World.DLC2_TRAINS, 10, "LC_Info_Trains_Welcome01", "LC_Info_Trains_Welcome02", "LC_Info_Trains_Trial")]
+	public void WorldButtonMovesThereAndShowsItsMessagesStepByStep(string button, Cheat.State season, World world, int firstRegion, params string[] messages)
 	{
 		StartToWorldMap(() => { PassTutorial(); Cheat.Instance.winterworld = season; });
 
 		EngineHost.Click(GameObject.Find(button));
 		EngineHost.RunFor(0.6f);
 		Assert.Equal(world, Find<WorldMapMover>("WorldMap").GetWorld());
+		Assert.Equal(firstRegion, RegionLoader.Instance.currentRegion);
 		Assert.Equal(-(int)world * GameScenes.WorldMapWorldDistance, WorldHookX());
 		foreach (string message in messages)
 		{
@@ -116,6 +130,29 @@ public class WorldMapTests
 
 		Assert.Equal(World.DEFAULT, Find<WorldMapMover>("WorldMap").GetWorld());
 		Assert.Equal(0f, WorldHookX());
+		Assert.Null(Message());
+	}
+
+	[Fact]
+	public void WinterworldFinishedOnItsMapShowsOnlyItsCompletedMessageWhenTheMapReopens()
+	{
+		StartToWinterworldWithTheCheatGui();
+		PressOk();
+		PressOk();
+		EngineHost.QueueGuiClick("Car accomplish all");
+		EngineHost.RunFrame();
+
+		EngineHost.Click(GameObject.Find("BackButton"));
+		GameScenes.RunUntilScene("StartMenu", 10);
+		EngineHost.Click(GameObject.Find("PlayButton"));
+		GameScenes.RunUntilScene("WorldMap", 10);
+		EngineHost.RunFrame();
+
+		Assert.Single(Object.FindObjectsOfType<MessageBox>());
+		Assert.Equal(Localizer.Text("LC_Info_WW1_Finished_Car"), Message());
+		PressOk();
+		Assert.Equal(Localizer.Text("LC_Message_Slopemania_Recommend"), Message());
+		PressOk();
 		Assert.Null(Message());
 	}
 
@@ -204,6 +241,10 @@ public class WorldMapTests
 		Assert.True(Find<Button>("Region1Button").isEnabled);
 		Assert.False(Find<Button>("Region2Button").isEnabled);
 		Assert.Equal("800", Find<tk2dTextMesh>("GlobalScoreLabel").text);
+
+		AnimatedMeshButton island = Find<AnimatedMeshButton>("Region2Button");
+		island.SetActive(true);
+		Assert.False(island.activeLook.activeSelf);
 	}
 
 	[Theory]
@@ -224,6 +265,16 @@ public class WorldMapTests
 	}
 
 	[Fact]
+	public void ReloadingTheCurrentRegionAfterAResetLoadsTheRegionOfTheActiveScene()
+	{
+		TestGame.StartLevel(8, 0);
+		RegionLoader.Instance.Reset();
+
+		RegionLoader.Instance.LoadCurrentRegion();
+		GameScenes.RunUntilScene("Region8", 10);
+	}
+
+	[Fact]
 	public void BackUrlAndScoreButtons()
 	{
 		StartToWorldMap(PassTutorial);
@@ -241,14 +292,7 @@ public class WorldMapTests
 	[Fact]
 	public void CheatGuiAccomplishesAndResetsTheShownWorld()
 	{
-		StartToWorldMap(() =>
-		{
-			PassTutorial();
-			Cheat.Instance.winterworld = Cheat.State.On;
-			Cheat.Instance.allowGui = true;
-			Cheat.Instance.showGui = true;
-		});
-		EngineHost.Click(GameObject.Find("WinterworldMapButton"));
+		StartToWinterworldWithTheCheatGui();
 
 		EngineHost.QueueGuiClick("Truck accomplish all");
 		EngineHost.RunFrame();

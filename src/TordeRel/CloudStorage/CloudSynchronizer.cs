@@ -14,7 +14,8 @@ namespace TordeRel.CloudStorage
 		{
 			// The local copy is brought up to date without discarding anything: the cloud's files come in
 			// where the local copy lacks them or differs, local files the cloud lacks go up. Without a
-			// cloud the local files are used as they are.
+			// cloud the local files are used as they are. Local changes the cloud missed are never synchronized
+			// this way: CloudStorage lets the player decide first.
 			Locally,
 			// The cloud becomes an exact copy of the local files.
 			ResetCloudWithLocal,

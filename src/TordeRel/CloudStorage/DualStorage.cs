@@ -6,9 +6,10 @@ namespace TordeRel.CloudStorage
 {
 	// The files under the persistent data path (the local copy), mirrored to the cloud while it is available.
 	// Callers pass full local paths; the cloud sees the same files by their path relative to the data folder.
+	// LocalChanged tells whether the cloud got the change too.
 	public class DualStorage
 	{
-		public event Action LocalChanged;
+		public event Action<bool> LocalChanged;
 
 		readonly CloudContext context;
 
@@ -57,11 +58,8 @@ namespace TordeRel.CloudStorage
 			string cloudPath = ToCloudPath(path);
 			File.WriteAllBytes(path, bytes);
 			WriteTimes.Record(cloudPath, DateTime.UtcNow);
-			if (context.cloud.FileSystemIsAvailable)
-			{
-				context.Try("write " + cloudPath + " to the cloud", () => context.cloud.WriteAllBytes(cloudPath, bytes));
-			}
-			OnLocalChanged();
+			OnLocalChanged(context.cloud.FileSystemIsAvailable
+				&& context.Try("write " + cloudPath + " to the cloud", () => context.cloud.WriteAllBytes(cloudPath, bytes)));
 		}
 
 		public void FileDelete(string path)
@@ -73,18 +71,15 @@ namespace TordeRel.CloudStorage
 			string cloudPath = ToCloudPath(path);
 			File.Delete(path);
 			WriteTimes.Record(cloudPath, DateTime.UtcNow);
-			if (context.cloud.FileSystemIsAvailable)
-			{
-				context.Try("delete " + cloudPath + " in the cloud", () => context.cloud.FileDelete(cloudPath));
-			}
-			OnLocalChanged();
+			OnLocalChanged(context.cloud.FileSystemIsAvailable
+				&& context.Try("delete " + cloudPath + " in the cloud", () => context.cloud.FileDelete(cloudPath)));
 		}
 
-		void OnLocalChanged()
+		void OnLocalChanged(bool cloudKnows)
 		{
 			if (LocalChanged != null)
 			{
-				LocalChanged();
+				LocalChanged(cloudKnows);
 			}
 		}
 	}

@@ -2,23 +2,26 @@ using UnityEngine;
 
 /// <summary>
 /// A mesh button (an island of the world map): activeLook and inactiveLook are child objects of which one is shown;
-/// SetActive also switches the button's collider, so an inactive island takes no clicks. A disabled button shows
-/// the inactive look.
+/// SetActive also switches the button's collider, so an inactive island takes no clicks. An inactive or disabled
+/// button shows the inactive look.
 /// </summary>
 public class AnimatedMeshButton : Button
 {
 	public GameObject activeLook;
 	public GameObject inactiveLook;
 
+	private bool isActive = true;
+
 	public void SetActive(bool active)
 	{
-		ShowLook(active);
+		isActive = active;
+		ShowLook(active && isEnabled);
 		GetComponent<Collider>().enabled = active;
 	}
 
 	protected override void SetVisualFeedback(Feedback feedback)
 	{
-		ShowLook(feedback != Feedback.Disabled);
+		ShowLook(isActive && feedback != Feedback.Disabled);
 	}
 
 	private void ShowLook(bool active)

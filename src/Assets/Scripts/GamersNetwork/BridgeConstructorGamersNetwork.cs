@@ -21,7 +21,10 @@ public class BridgeConstructorGamersNetwork : TordeRel.GamersNetwork.GamersNetwo
             //            therefore: AddImplementation will fail if no implementation was found
         }
         // Add steam
-        implementation = GetComponent<GamersNetworkImplementation_Steam>();
+        if (implementation == null)
+        {
+            implementation = GetComponent<GamersNetworkImplementation_Steam>();
+        }
         if (implementation != null)
         {
             base.AddImplementation(implementation);
