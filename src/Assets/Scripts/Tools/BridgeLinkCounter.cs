@@ -1,8 +1,13 @@
 using System;
+using System.Collections.Generic;
 
-// The half of BridgeLinkCounter (BridgeTools.cs) that starts every link type at zero.
-public partial class BridgeLinkCounter
+public class BridgeLinkCounter : Dictionary<BridgeLinkType, int>
 {
+	public BridgeLinkCounter()
+	{
+		SetZero();
+	}
+
 	public void SetZero()
 	{
 		foreach (BridgeLinkType linkType in Enum.GetValues(typeof(BridgeLinkType)))
