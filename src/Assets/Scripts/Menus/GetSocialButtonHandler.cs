@@ -24,11 +24,11 @@ public class GetSocialButtonHandler : ButtonHandler
     void onNotificationCountChanged(int activityNotificationCount, int chatNotificationCount)
     {
         Debug.Log("GetSocial Notifications activity=" + activityNotificationCount + " chat=" + chatNotificationCount);
-        var i = activityNotificationCount + chatNotificationCount;
+        var notificationCount = activityNotificationCount + chatNotificationCount;
         if((activateWhenNotifications!=null) && (notificationsText!=null))
         {
-            activateWhenNotifications.SetActive(i > 0 ? true : false);
-            notificationsText.text = i > 9 ? "9+" : i.ToString();
+            activateWhenNotifications.SetActive(notificationCount > 0);
+            notificationsText.text = notificationCount > 9 ? "9+" : notificationCount.ToString();
             notificationsText.Commit();
         }
     }

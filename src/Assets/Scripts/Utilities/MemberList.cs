@@ -11,9 +11,9 @@ public static class MemberList
 
         // Get fields
         System.Type type = obj.GetType();
-        FieldInfo[] memberInfo = type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetField);
+        FieldInfo[] fields = type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetField);
 
-        foreach (FieldInfo info in memberInfo)
+        foreach (FieldInfo info in fields)
         {
             // Only fields of the requested type
             if (!typeof(T).IsAssignableFrom(info.FieldType))

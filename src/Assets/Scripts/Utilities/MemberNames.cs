@@ -10,9 +10,9 @@ public static class MemberNames
     {
         // Get fields
         System.Type type = typeof(T);
-        FieldInfo[] memberInfo = type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetField);
+        FieldInfo[] fields = type.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.GetField);
 
-        foreach (FieldInfo info in memberInfo)
+        foreach (FieldInfo info in fields)
         {
             // Only named members like leaderboards and achievements
             if (!typeof(IMemberName).IsAssignableFrom(info.FieldType))

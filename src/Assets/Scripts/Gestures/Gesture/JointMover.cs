@@ -290,8 +290,8 @@ public class JointMover : MonoBehaviour
     // It must be checked that all links can be attached at their new positions. It is not enough to check if a one
     // can be placed at a certain position.
 
-    bool loggedError1 = false;
-    bool loggedError2 = false;
+    bool loggedNullLinkWarning = false;
+    bool loggedNullJointWarning = false;
 
     bool CanAttachLinksTo(Vector2 gridAlignedPlanePosition, bool isForBuildingUi)
     {
@@ -302,10 +302,10 @@ public class JointMover : MonoBehaviour
 
             if (link == null)
             {
-                if (!loggedError1)
+                if (!loggedNullLinkWarning)
                 {
                     Debug.LogWarning("CanAttachLinksTo: A link became null!");
-                    loggedError1 = true;
+                    loggedNullLinkWarning = true;
                 }
                 return false;
             }
@@ -314,10 +314,10 @@ public class JointMover : MonoBehaviour
 
             if (link.GetJoint(0) == null  || link.GetJoint(1) == null)
             {
-                if (!loggedError2)
+                if (!loggedNullJointWarning)
                 {
                     Debug.LogWarning("CanAttachLinksTo: A joint of a BridgeLink became null!");
-                    loggedError2 = true;
+                    loggedNullJointWarning = true;
                 }
                 return false;
             }
@@ -397,7 +397,7 @@ public class JointMover : MonoBehaviour
 
     List<JointMovement.Link> linksToAddCache = new List<JointMovement.Link>();
 
-    bool loggedError3 = false;
+    bool loggedMergeNullJointWarning = false;
 
     void MergeJoints()
     {
@@ -410,10 +410,10 @@ public class JointMover : MonoBehaviour
 
             if (joint0 == null || joint1 == null)
             {
-                if (!loggedError3)
+                if (!loggedMergeNullJointWarning)
                 {
                     Debug.LogWarning("MergeJoints: A joint of a BridgeLink became null!");
-                    loggedError3 = true;
+                    loggedMergeNullJointWarning = true;
                 }
             }
             else
