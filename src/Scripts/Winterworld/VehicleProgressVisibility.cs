@@ -13,13 +13,12 @@ public class VehicleProgressVisibility : MonoBehaviour
         SingletonMonoBehaviour<PlayerProfile>.Instance.VehiclePassedIDChanged += OnVehiclePassIdChanged;
         SingletonMonoBehaviour<PlayerProfile>.Instance.VehiclePassedID_freeBuildModeChanged += OnVehiclePassIdChanged;
 
-        var isVisible = IsVisible();
-        SetVisible(isVisible);
+        SetVisible(IsVisible());
     }
 
     private bool IsVisible()
     {
-        var playerDate = SingletonMonoBehaviour<PlayerProfile>.Instance;
+        var playerProfile = SingletonMonoBehaviour<PlayerProfile>.Instance;
 
         var region = SingletonMonoBehaviour<RegionLoader>.Instance.currentRegion;
         var level = SingletonMonoBehaviour<LevelLoader>.Instance.currentLevel;
@@ -27,11 +26,11 @@ public class VehicleProgressVisibility : MonoBehaviour
         switch (vehicleId)
         {
             case VehicleId.Car:
-                return playerDate.IsAccomplished(region, level, true);
+                return playerProfile.IsAccomplished(region, level, true);
             case VehicleId.Truck:
-                return playerDate.IsTruckAccomplished(region, level, true);
+                return playerProfile.IsTruckAccomplished(region, level, true);
             case VehicleId.Juggernaut:
-                return playerDate.IsJuggernautAccomplished(region, level, true);
+                return playerProfile.IsJuggernautAccomplished(region, level, true);
         }
 
         return true;
