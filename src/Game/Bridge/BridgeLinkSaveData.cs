@@ -27,14 +27,14 @@ public class BridgeLinkSaveData
 	{
 	}
 
-	public BridgeLinkSaveData(BridgeLinkType linkType, Vector2 from, Vector2 to, BuildTrackMode isTrack)
+	public BridgeLinkSaveData(BridgeLinkType linkType, Vector2 from, Vector2 to, BuildTrackMode trackMode)
 	{
 		this.linkType = linkType;
 		fromX = from.x;
 		fromY = from.y;
 		toX = to.x;
 		toY = to.y;
-		this.isTrack = isTrack;
+		isTrack = trackMode;
 	}
 
 	public Vector2 From

@@ -13,7 +13,7 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 	[Tooltip("How long the achievement popup stays, in seconds.")]
 	public float achievementPopupDuration = 3.0f;
 
-	Coroutine hideAchievementPopup;
+	Coroutine hideAchievementPopupCoroutine;
 
 	protected override void Awake()
 	{
@@ -31,9 +31,9 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 		int cost = 0;
 		if (BridgeController.DoesInstanceExist())
 		{
-			foreach (var count in BridgeController.Instance.CountLinksByType())
+			foreach (var linkTypeCount in BridgeController.Instance.CountLinksByType())
 			{
-				cost += count.Value * GetLinkPrice(count.Key);
+				cost += linkTypeCount.Value * GetLinkPrice(linkTypeCount.Key);
 			}
 		}
 		return cost <= budget;
@@ -51,18 +51,18 @@ public class LevelController : SingletonMonoBehaviour<LevelController>
 		achievementPopup.Commit();
 		achievementPopup.gameObject.SetActive(true);
 
-		if (hideAchievementPopup != null)
+		if (hideAchievementPopupCoroutine != null)
 		{
-			StopCoroutine(hideAchievementPopup);
+			StopCoroutine(hideAchievementPopupCoroutine);
 		}
-		hideAchievementPopup = StartCoroutine(HideAchievementPopup());
+		hideAchievementPopupCoroutine = StartCoroutine(HideAchievementPopup());
 	}
 
 	IEnumerator HideAchievementPopup()
 	{
 		yield return new WaitForSeconds(achievementPopupDuration);
 		achievementPopup.gameObject.SetActive(false);
-		hideAchievementPopup = null;
+		hideAchievementPopupCoroutine = null;
 	}
 
 	static int GetLinkPrice(BridgeLinkType linkType)

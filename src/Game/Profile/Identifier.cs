@@ -4,7 +4,6 @@
 /// </summary>
 public static class Identifier
 {
-	private const string regionPrefix = "Region";
 	private const string levelPrefix = "Level";
 
 	/// <summary>
@@ -33,12 +32,12 @@ public static class Identifier
 	{
 		region = -1;
 		level = -1;
-		if (!identifier.StartsWith(regionPrefix, System.StringComparison.Ordinal))
+		if (!identifier.StartsWith(RegionLoader.regionPrefix, System.StringComparison.Ordinal))
 		{
 			return;
 		}
 
-		int levelStart = identifier.IndexOf(levelPrefix, regionPrefix.Length, System.StringComparison.Ordinal);
+		int levelStart = identifier.IndexOf(levelPrefix, RegionLoader.regionPrefix.Length, System.StringComparison.Ordinal);
 		if (levelStart < 0)
 		{
 			region = ExtractNumberFromIdentifier(identifier);
