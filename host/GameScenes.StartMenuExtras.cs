@@ -24,10 +24,10 @@ public static partial class GameScenes
 		getSocialHandler.notificationsText = Add<tk2dTextMesh>(notificationsButton.gameObject, "NotificationsBadge");
 		getSocialHandler.activateWhenNotifications = getSocialHandler.notificationsText.gameObject;
 
-		// Shown while a GetSocial user is signed in; its click (a UI event in the scene) calls FacebookLogout.Logout.
+		// Shown while a GetSocial user is signed in; its button's click calls FacebookLogout.Logout.
 		GameObject signedIn = AddVisibilityObject(menu, "GetSocialSignedIn");
 		signedIn.AddComponent<IsGetSocialAuthenticated>();
-		signedIn.AddComponent<UnityEngine.Events.ClickEvent>().onClick.AddListener(signedIn.AddComponent<FacebookLogout>().Logout);
+		signedIn.AddComponent<UnityEngine.UI.Button>().onClick.AddListener(signedIn.AddComponent<FacebookLogout>().Logout);
 		AddVisibilityObject(menu, "GetSocialAvailableOnDevice").AddComponent<IsGetSocialAvailableOnDevice>();
 
 		GameObject facebook = new GameObject("FacebookAuthorizer");

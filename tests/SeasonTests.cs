@@ -18,7 +18,7 @@ public class SeasonTests
 		EngineHost.Compose(() =>
 		{
 			// in place of the simulation (not in the files), which sends the vehicle over the bridge
-			santaClaus = (GameObject)UnityEngine.Object.Instantiate(specs.Prefab, Vector3.zero, Quaternion.identity);
+			santaClaus = UnityEngine.Object.Instantiate(specs.Prefab, Vector3.zero, Quaternion.identity);
 			near = new GameObject("Truck").AddComponent<Rigidbody>();
 			near.transform.position = new Vector3(5, 0, 0);
 			far = new GameObject("Car").AddComponent<Rigidbody>();

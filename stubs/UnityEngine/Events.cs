@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine.dll, UnityEngine.Events): UnityEvent and UnityEvent<T0> with their
-// listeners, and the click event the scene's UI raises on a clicked object.
+// listeners.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -58,17 +58,6 @@ namespace UnityEngine.Events
 		public void Invoke(T0 arg0)
 		{
 			Call(arg0);
-		}
-	}
-
-	// The scene's UI click on an object with a collider: onClick is raised when the object is clicked.
-	public class ClickEvent : MonoBehaviour
-	{
-		public UnityEvent onClick = new UnityEvent();
-
-		void OnMouseUpAsButton()
-		{
-			onClick.Invoke();
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine.UI.dll): the one uGUI control the scripts use.
+// Stand-in for the Unity engine (UnityEngine.UI.dll): the two uGUI controls the scene uses.
 using UnityEngine.Events;
 
 namespace UnityEngine.UI
@@ -22,6 +22,21 @@ namespace UnityEngine.UI
 					onValueChanged.Invoke(newValue);
 				}
 			}
+		}
+	}
+
+	// onClick is raised when the object is clicked (the host's click on its collider).
+	public class Button : MonoBehaviour
+	{
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		public class ButtonClickedEvent : UnityEvent
+		{
+		}
+
+		void OnMouseUpAsButton()
+		{
+			onClick.Invoke();
 		}
 	}
 }
